@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns on every direct child of ui at start; grandchildren keep their own state.
+/// </summary>
+public class Windows : MonoBehaviour {
+    public GameObject ui;
+    void Start() {
+        int num = ui.transform.childCount;
+        for (int i = 0; i < num; i++) {
+            GameObject goObj = ui.transform.GetChild(i).gameObject;
+            goObj.SetActive(true);
+        }
+    }
+}
