@@ -31,7 +31,7 @@ public class BallCatcher : MonoBehaviour {
 			EventManager.NotifyOnCatchBall(true);
             Destroy(other.gameObject);
 			
-            if (Character_FT.Instance.animState == Character_FT.CharacterState.Idle)
+            if (Character_FT.Instance.animState == Character_FT.AnimState.Idle)
             {
                 Character_FT.Instance.tk2dSprite_char.Play("IdleWithBall");
             }

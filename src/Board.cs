@@ -170,7 +170,7 @@ public class Board : MonoBehaviour {
         else if (randomEventBoard < gamedata.p_wide + gamedata.p_slow + gamedata.p_addTime + gamedata.p_addBall)
         {
             GameManager_FT gm = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager_FT>();
-            if (gm.gameMode != GameManager_FT.GameMode.Timing)
+            if (gm.gameMode != GameManager_FT.GameMode.LimitTime)
             {
                 if (Global_FT.BoardCount_AddBall < 2)
                 {

@@ -77,7 +77,7 @@ public class Global_FT : MonoBehaviour
 	/// Plays an FX clip from Resources/FX. The 12 sources are found by name on first use and
 	/// re-found if their objects are destroyed.
 	/// </summary>
-	public static void PlayClip(string clipName, int channelIdx)
+	public static void PlayClip(string clipName, int channelIdx = -1)
 	{
         if(audiosource1 == null) { audiosource1 = GameObject.Find("SoundSource1").GetComponent<AudioSource>(); }
         if(audiosource2 == null) { audiosource2 = GameObject.Find("SoundSource2").GetComponent<AudioSource>(); }

@@ -74,7 +74,7 @@ public class Rim : MonoBehaviour
 		
 		bRamed = true; // if you don't do this, sound is constantly played while touch [rim] and ball.
 
-		if (objBoard.GetComponent<Board>().boardType != Board.BoardType.Normal) 
+		if (objBoard.GetComponent<Board>().boardType != Board.BoardType.Normal_g) 
 		{
 			Global_FT.PlayClip("specialringsound", -1);
 		}
