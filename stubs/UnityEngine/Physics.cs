@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics: gravity, rigid bodies and box colliders, with enter and exit messages; a body that meets a fixed solid stops there, with no bouncing; the z axis is ignored.
+// Stand-in for Unity's physics: gravity, rigid bodies and box colliders, with enter and exit messages; a body that lands over a fixed solid stops on it, with no bouncing (one that only clips its edge passes); the z axis is ignored.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -37,6 +37,9 @@ namespace UnityEngine
         }
 
         internal virtual bool Overlaps(Collider other) { return false; }
+
+        /// <summary>True when the centre of other lies over this collider, so it can rest on it.</summary>
+        internal virtual bool Holds(Collider other) { return false; }
     }
 
     public class BoxCollider : Collider
@@ -61,6 +64,14 @@ namespace UnityEngine
             Bounds(out aMin, out aMax);
             box.Bounds(out bMin, out bMax);
             return aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y;
+        }
+
+        internal override bool Holds(Collider other)
+        {
+            Vector3 min, max;
+            Bounds(out min, out max);
+            float x = other.transform.position.x;
+            return min.x <= x && x <= max.x;
         }
     }
 
@@ -105,8 +116,8 @@ namespace UnityEngine
                         if (trigger) Tell(a, b, "OnTriggerEnter");
                         else
                         {
-                            if (b.Body == null) a.Body.velocity = Vector3.zero;
-                            if (a.Body == null) b.Body.velocity = Vector3.zero;
+                            if (b.Body == null && b.Holds(a)) a.Body.velocity = Vector3.zero;
+                            if (a.Body == null && a.Holds(b)) b.Body.velocity = Vector3.zero;
                             a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject }, SendMessageOptions.DontRequireReceiver);
                             b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject }, SendMessageOptions.DontRequireReceiver);
                         }
