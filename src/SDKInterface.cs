@@ -114,7 +114,7 @@ public class SDKInterface : GameDoorTemplate
 
     public string info_getVerName()
     {
-        return AndriodFunc.call<string>("info_getVerCode", new object[0]);
+        return AndriodFunc.call<string>("info_getVerName", new object[0]);
     }
 
     public string info_getVerCode()

@@ -20,9 +20,13 @@ public class TimeBarUI : MonoBehaviour
         blink.SetActive(false);
         isBlinking = false;
         timeBar.value = 1;
-        // Subscribed on every enable with no matching removal, so re-enabling adds duplicate
-        // handlers and pop-ups.
+        // Removed again in OnDisable, so each enable holds exactly one handler.
         EventManager.OnAddTime += OnAddTime;
+    }
+
+    private void OnDisable()
+    {
+        EventManager.OnAddTime -= OnAddTime;
     }
 
     private void Update()

@@ -68,9 +68,10 @@ public class Window_BreakRecord : Window_Base {
     }
 
 	/// <summary>
-	/// Does not delete the current clone first, so each call adds one more preview.
+	/// Deletes the current clone first, as init does, so one preview stays.
 	/// </summary>
 	public void refreshWin(){
+        deleteClone();
         go_gm_ft = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager_FT>();
 		switch (go_gm_ft.gameMode){
 		case GameManager_FT.GameMode.LimitBall:

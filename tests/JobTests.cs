@@ -10,8 +10,10 @@ public class JobTests
     {
         using (Play play = new Play())
         {
+            Assert.Contains("android: info_setSN(", play.StartOutput);
+            Assert.Contains("sound: bgm", play.StartOutput);
             string shown = play.Run("show");
-            Assert.Contains("windows: Window_Menu", shown);
+            Assert.Contains("windows: Window_Menu\n", shown);
             Assert.Equal("0", Play.Label("lb_MaxScore"));
             Assert.Contains("btn_SoundOn", shown);
             Assert.Contains("label R_1_selected", shown);
@@ -19,11 +21,115 @@ public class JobTests
             Assert.Contains("label R_3_locked", shown);
             Assert.DoesNotContain("label R_1_locked", shown);
 
-            Assert.Contains("windows: Window_Menu, Window_Gift", play.Run("wait 0.3", "show"));
+            Assert.Contains("label Preview_R_1(Clone): Rookie", play.Run("wait 0.3", "show"));
             Assert.Contains("windows: Window_Menu\n", play.Run("tap btn_GetGift", "show"));
 
             play.Restart();
             Assert.Contains("windows: Window_Menu\n", play.Run("wait 0.5", "show"));
+        }
+    }
+
+    [Fact]
+    public void MenuPanelsOpenAndCloseAndTheSoundChoiceIsKept()
+    {
+        using (Play play = new Play())
+        {
+            play.Run("wait 0.3", "tap btn_GetGift");
+            string opened = play.Run("tap btn_Mode", "show");
+            Assert.Contains("android: initTG()", opened);
+            Assert.Contains("btn_LimitTime, btn_LimitBall, btn_Mix", opened);
+            Assert.DoesNotContain("btn_LimitTime", play.Run("tap btn_CloseMode", "show"));
+            Assert.DoesNotContain("initTG", play.Run("tap btn_Mode", "tap btn_CloseMode"));
+
+            Assert.Contains("label lb_Rule", play.Run("tap btn_Rule", "show"));
+            Assert.DoesNotContain("label lb_Rule", play.Run("tap btn_CloseRule", "show"));
+
+            Assert.Contains("btn_SoundOff", play.Run("tap btn_SoundOn", "show"));
+            play.Restart();
+            Assert.DoesNotContain("sound: bgm", play.StartOutput);
+            Assert.Contains("btn_SoundOff", play.Run("show"));
+            Assert.Contains("sound: bgm", play.Run("tap btn_SoundOff"));
+        }
+    }
+
+    [Fact]
+    public void LockedRoleCardsOfferTheRoleAndOwnedCardsSelect()
+    {
+        using (Play play = new Play())
+        {
+            play.Run("wait 0.3", "tap btn_GetGift");
+            string offer = play.Run("tap card_R_2", "show");
+            Assert.Contains("windows: Window_Menu, Window_Gift", offer);
+            Assert.Contains("label lb_GiftRoleDes: Runs 20% faster.", offer);
+            Assert.Contains("label lb_GiftPay: Unlock the Sprinter for", offer);
+            play.Run("tap btn_GiftClose");
+            Assert.Contains("label lb_GiftPay: Unlock the Veteran for", play.Run("tap card_R_3", "show"));
+            play.Run("tap btn_GiftClose");
+
+            Play.Pay(5);
+            Assert.Equal("R_3", Service.getInstance().p_getCurRId());
+            string selected = play.Run("tap card_R_1", "show");
+            Assert.Contains("label R_1_selected", selected);
+            Assert.DoesNotContain("label R_3_selected", selected);
+            Assert.DoesNotContain("label R_3_locked", selected);
+        }
+    }
+
+    [Fact]
+    public void LimitTimeGameCountsDownToTheBreakRecord()
+    {
+        using (Play play = new Play())
+        {
+            string started = play.Run("wait 0.3", "tap btn_GetGift", "tap btn_Mode", "tap btn_LimitTime", "show");
+            Assert.Contains("android: evt_send(startGame_Time)", started);
+            Assert.Contains("label lb_Time: 01:00", started);
+            Assert.Contains("label lb_Guide", started);
+            Assert.Contains("game: LimitTime, Start, frozen", play.Run("wait 1", "show"));
+
+            Assert.Contains("label lb_TimeIntro: 01:00", play.Run("tap btn_Guide", "show"));
+            Assert.Contains("game: LimitTime, Playing", play.Run("wait 1.6", "show"));
+            play.Run("wait 10");
+            Assert.Equal("00:49", Play.Label("lb_Time"));
+
+            string end = play.Run("wait 50", "show");
+            Assert.Contains("windows: Window_BreakRecord\n", end);
+            Assert.Contains("label lb_BRScore: 0", end);
+            Assert.Contains("label lb_BRBest: 0", end);
+            Assert.Contains("label lb_BRLottery: Score 20 for a prize draw", end);
+            Assert.Contains("label lb_BRItemCount: 0", end);
+        }
+    }
+
+    [Fact]
+    public void LimitBallGameEndsWhenTheLastBallIsDown()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitBall");
+            Assert.Equal("10/10", Play.Label("lb_BallCount"));
+            play.Run("wait 1");
+            for (int left = 9; left >= 0; left--)
+            {
+                Assert.Contains("sound: ballshoot", play.Run("press 400 300 0.02"));
+                Assert.Equal(left + "/10", Play.Label("lb_BallCount"));
+                if (left > 0) play.WaitForBall();
+                play.Run("wait 1");
+            }
+            Assert.Contains("windows: Window_BreakRecord\n", play.Run("wait 3", "show"));
+        }
+    }
+
+    [Fact]
+    public void MixStartsPlayStraightFromTheMenu()
+    {
+        using (Play play = new Play())
+        {
+            string started = play.Run("wait 0.3", "tap btn_GetGift", "tap btn_Mode", "tap btn_Mix", "show");
+            Assert.Contains("android: evt_send(startGame)", started);
+            Assert.Contains("windows: \n", started);
+            Assert.Contains("game: Mix, Playing", started);
+            Assert.Contains("windows: Window_BreakRecord\n", play.Run("wait 2.5", "show"));
+            Assert.Contains("label lb_GiftPay: 3 Extra time and 3 Extra balls", play.Run("tap btn_BRContinue", "show"));
         }
     }
 }
