@@ -132,4 +132,79 @@ public class JobTests
             Assert.Contains("label lb_GiftPay: 3 Extra time and 3 Extra balls", play.Run("tap btn_BRContinue", "show"));
         }
     }
+
+    [Fact]
+    public void PressInTheBottomHalfRunsTurnsAndStopsAtTheEdge()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            Input.touches = new[] { new Touch { position = new Vector2(100, 100), phase = TouchPhase.Began } };
+            Engine.Frame();
+            Input.touches = new Touch[0];
+            Assert.Equal("RunWithBall", Character_FT.Instance.tk2dSprite_char.CurrentClip.name);
+            Assert.Contains("character: x -103.3, clip TurnWithBall", play.Run("press 100 100 0.5", "show"));
+            Assert.Contains("character: x -103.3, clip IdleWithBall", play.Run("wait 0.3", "show"));
+            play.Run("press 100 100 3");
+            float x = Character_FT.Instance.transform.position.x;
+            Assert.InRange(x, -200f, -185f);
+            Assert.Contains("x 0.0", play.Run("press 700 100 0.3", "wait 0.4", "press 700 100 " + (-x / 200f - 0.3f).ToString(System.Globalization.CultureInfo.InvariantCulture), "show").Split('\n').First(l => l.StartsWith("character")).Replace("-0.0", "0.0"));
+
+            play.Restart(true);
+            play.StartGame("btn_LimitTime");
+            Assert.Contains("character: x 100.0", play.Run("axis 1 0.5", "show"));
+        }
+    }
+
+    [Fact]
+    public void ThrownBallRisesFallsAndIsCaught()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            string thrown = play.Run("press 400 420 0.02", "show");
+            Assert.Contains("sound: ballshoot", thrown);
+            Assert.Contains("no ball in hand", thrown);
+            Assert.DoesNotContain("ballshoot", play.Run("press 400 420 0.02"));
+            Assert.Single(GameObject.FindGameObjectsWithTag("Ball"));
+            Assert.Contains("ball in hand", play.Run("wait 2.4", "show"));
+            Assert.Empty(GameObject.FindGameObjectsWithTag("Ball"));
+
+            play.LayBoards(0f);
+            play.Run("wait 1", "press 400 420 0.02", "press 100 100 0.5", "wait 3");
+            Assert.Contains("ball: x 0.0, y -1", play.Run("show"));
+            Assert.Contains("label lb_NoBall", play.Run("wait 3", "show"));
+            string caught = play.Run("press 700 100 0.55", "show");
+            Assert.Contains("ball in hand", caught);
+            Assert.DoesNotContain("label lb_NoBall", caught);
+        }
+    }
+
+    [Fact]
+    public void BallThroughAHoopScoresByTheBoardColour()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == 0).SetToNormalBoard();
+            string goal = play.ThrowThrough(0);
+            Assert.Contains("sound: goalin", goal);
+            Assert.Equal("1", Play.Label("lb_Score"));
+
+            play.WaitForBall();
+            play.Run("wait 1");
+            UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == 1).boardType = Board.BoardType.Normal_r;
+            play.ThrowThrough(1);
+            Assert.Equal("3", Play.Label("lb_Score"));
+
+            play.WaitForBall();
+            play.Run("wait 1");
+            Assert.Contains("sound: ballbounce", play.ThrowThrough(-16f, 0));
+
+            Board top = UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == 0);
+            float before = top.transform.position.x;
+            play.Run("wait 1");
+            Assert.True(top.transform.position.x > before || top.transform.position.x < -240f);
+        }
+    }
 }

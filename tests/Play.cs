@@ -44,6 +44,7 @@ public class Play : IDisposable
         Global_FT.BoardCount_AddBall = Global_FT.BoardCount_Super = 0;
         Global_FT.bSlowState = Global_FT.bSuperState = Global_FT.bWideState = false;
         output.GetStringBuilder().Clear();
+        UnityEngine.Random.InitState(7);
         Program.Start(SaveDir, editor);
         StartOutput = output.ToString();
     }
@@ -59,22 +60,34 @@ public class Play : IDisposable
     /// <summary>Opens the menu's mode panel and starts a game, past the guide and the intro.</summary>
     public string StartGame(string modeButton)
     {
-        return Run("wait 0.3", "tap btn_GetGift", "tap btn_Mode", "tap " + modeButton, "tap btn_Guide", "wait 1.6");
+        return Run("wait 0.3", "tap btn_GetGift", "tap btn_Mode", "tap " + modeButton, "tap btn_Guide", "wait 2.6");
     }
 
+    /// <summary>Where a board of each row must stand when a high throw from x 0 leaves, to be under the ball as it falls.</summary>
+    static readonly float[] Through = { -60f, 102f, -148f };
+
     /// <summary>
-    /// Puts the first board of a row at x and throws high from where the character stands, timed
-    /// so that the ball falls through that board's hoop (top row at -60, middle at 102, bottom at
-    /// -148 when the character stands at 0); returns what was printed until the ball is down.
+    /// Lays out the boards so that a high throw from x 0 falls through a hoop of each given row
+    /// (shifted by shift) and misses the other rows, throws, and returns what was printed until
+    /// the ball is down.
     /// </summary>
-    public string ThrowThrough(params (int row, float x)[] boards)
+    public string ThrowThrough(float shift, params int[] rows)
     {
-        foreach ((int row, float x) in boards)
-        {
-            Board board = UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == row);
-            board.transform.position = new Vector3(x, board.transform.position.y, 0);
-        }
+        LayBoards(shift, rows);
         return Run("press 400 420 0.02", "wait 2.2");
+    }
+
+    public string ThrowThrough(params int[] rows) { return ThrowThrough(0f, rows); }
+
+    /// <summary>Lays out the boards for a high throw from x 0 through the given rows only.</summary>
+    public void LayBoards(float shift, params int[] rows)
+    {
+        foreach (Board board in UnityEngine.Object.FindObjectsOfType<Board>())
+        {
+            int i = Enumerable.Range(0, 3).First(j => board.transform.parent.GetChild(j) == board.transform);
+            float x = Through[board.boardIndex] + 120f * i + (rows.Contains(board.boardIndex) ? shift : 60f);
+            board.transform.position = new Vector3(x > 250f ? x - 360f : x, board.transform.position.y, 0);
+        }
     }
 
     /// <summary>Lets frames run until the character holds a ball again, at most the given seconds.</summary>
