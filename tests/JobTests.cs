@@ -207,4 +207,220 @@ public class JobTests
             Assert.True(top.transform.position.x > before || top.transform.position.x < -240f);
         }
     }
+
+    static Board FirstBoard(int row)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == row);
+    }
+
+    static void Make(Board.BoardType type)
+    {
+        FirstBoard(0).boardType = type;
+    }
+
+    [Fact]
+    public void EachSpecialBoardGivesItsPowerUp()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            Make(Board.BoardType.Wide);
+            play.ThrowThrough(0);
+            Assert.True(Global_FT.bWideState);
+            Assert.NotNull(GameObject.Find("WideBar"));
+            Assert.Equal(-8f, GameObject.Find("RingLeft").GetComponent<BoxCollider>().center.x);
+            Assert.All(GameObject.FindGameObjectsWithTag("Rim").Where(r => r.name == "Rim"),
+                r => Assert.StartsWith("Wide_Rim", r.GetComponent<tk2dSpriteAnimator>().CurrentClip.name));
+            play.Run("wait 5");
+            Assert.False(Global_FT.bWideState);
+            Assert.Null(GameObject.Find("WideBar"));
+            Assert.Equal(0f, GameObject.Find("RingLeft").GetComponent<BoxCollider>().center.x);
+
+            play.WaitForBall();
+            Make(Board.BoardType.Slow);
+            play.ThrowThrough(0);
+            Assert.True(Global_FT.bSlowState);
+            float x = FirstBoard(0).transform.position.x;
+            play.Run("wait 1");
+            Assert.InRange(FirstBoard(0).transform.position.x - x, 23f, 25f);
+
+            play.Run("wait 5");
+            play.WaitForBall();
+            Make(Board.BoardType.Time);
+            float time = Global_FT.time_game;
+            string timeGoal = play.ThrowThrough(0);
+            Assert.Contains("sound: timeget", timeGoal);
+            Assert.InRange(Global_FT.time_game - time, 7.5f, 8.5f);
+            Assert.Equal("Time+00:10", Play.Label("lb_AddTime"));
+
+            play.WaitForBall();
+            Make(Board.BoardType.Super);
+            play.ThrowThrough(0);
+            Assert.True(Global_FT.bSuperState);
+            Assert.NotNull(GameObject.Find("SuperBar"));
+            Assert.True(Character_FT.Instance.ballCatcher.isCatched);
+
+            play.Restart();
+            play.StartGame("btn_LimitBall");
+            Make(Board.BoardType.AddBall);
+            play.ThrowThrough(0);
+            Assert.Equal("12/10", Play.Label("lb_BallCount"));
+            Assert.Equal("+ 3", Play.Label("lb_AddBall"));
+        }
+    }
+
+    [Fact]
+    public void BallThroughSeveralHoopsPaysAComboAndAFullMeterBooms()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            string combo = play.ThrowThrough(0, 1);
+            Assert.Equal("2", Play.Label("lb_ComboNum"));
+            Assert.Equal("+5", Play.Label("lb_AddScore"));
+            Assert.Equal("20/100", Play.Label("lb_Combo"));
+            play.Run("wait 1");
+            Assert.Equal("7", Play.Label("lb_Score"));
+            Assert.DoesNotContain("btn_Boom", play.Run("show"));
+
+            for (int i = 0; i < 3; i++)
+            {
+                play.WaitForBall();
+                play.ThrowThrough(0, 1, 2);
+            }
+            Assert.Equal("100/100", Play.Label("lb_Combo"));
+            string boom = play.Run("tap btn_Boom", "wait 0.6");
+            Assert.Contains("sound: boom_fallingballs", boom);
+            Assert.Equal(10, GameObject.FindGameObjectsWithTag("Ball").Length);
+            Assert.Equal("0/100", Play.Label("lb_Combo"));
+        }
+    }
+
+    [Fact]
+    public void SuperButtonSpendsAnItemOrOffersTheSuperPack()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            play.LayBoards(0f);
+            Assert.Equal("2", Play.Label("lb_SuperCount"));
+            Assert.Contains("android: evt_send(Super_Use)", play.Run("tap btn_Super"));
+            Assert.Equal("1", Play.Label("lb_SuperCount"));
+            Assert.True(Global_FT.bSuperState);
+            Assert.DoesNotContain("Super_Use", play.Run("tap btn_Super"));
+
+            play.Run("press 400 420 0.02", "wait 0.2", "press 400 420 0.02");
+            Assert.Equal(2, GameObject.FindGameObjectsWithTag("Ball").Length);
+            play.Run("wait 7");
+            Assert.Empty(GameObject.FindGameObjectsWithTag("Ball"));
+            Assert.False(Global_FT.bSuperState);
+
+            play.Run("tap btn_Super", "wait 6");
+            Assert.Equal("", Play.Label("lb_SuperCount"));
+            string offer = play.Run("tap btn_Super", "show");
+            Assert.Contains("game: LimitTime, Pause, frozen", offer);
+            Assert.Contains("label lb_GiftPay: 5 Super balls for", offer);
+            string paid = play.Run("tap btn_GetGift", "show");
+            Assert.Contains("android: pay_startPay(6, 1)", paid);
+            Assert.Equal("", Play.Label("lb_SuperCount"));
+            Assert.Equal(0, Service.getInstance().p_getItemCount("DJ_3"));
+        }
+    }
+
+    [Fact]
+    public void PauseStopsTheClockAndItsMenuContinuesRestartsOrLeaves()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            play.ThrowThrough(0);
+            string paused = play.Run("tap btn_Pause", "show");
+            Assert.Contains("game: LimitTime, Pause, frozen", paused);
+            string time = Play.Label("lb_Time");
+            play.Run("wait 2");
+            Assert.Equal(time, Play.Label("lb_Time"));
+            Assert.Contains("game: LimitTime, Playing", play.Run("tap btn_Continue", "wait 1", "show"));
+            Assert.NotEqual(time, Play.Label("lb_Time"));
+
+            string restarted = play.Run("tap btn_Pause", "tap btn_Restart", "wait 1.6", "show");
+            Assert.Contains("android: evt_send(startGame)", restarted);
+            Assert.Contains("label lb_Score: 0", restarted);
+            Assert.Contains("label lb_Time: 00:59", restarted);
+
+            Assert.Contains("windows: Window_Menu\n", play.Run("tap btn_Pause", "tap btn_ReturnMenu", "show"));
+        }
+    }
+
+    [Fact]
+    public void BreakRecordContinuesWithAnItemOrClosesToTheMenu()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            play.Run("wait 60");
+            string offer = play.Run("tap btn_BRContinue", "show");
+            Assert.Contains("windows: Window_BreakRecord, Window_Gift", offer);
+            Assert.Contains("label lb_GiftPay: 5 Extra time for", offer);
+            Assert.Contains("android: pay_startPay(2, 1)", play.Run("tap btn_GetGift"));
+            Assert.Equal("0", Play.Label("lb_BRItemCount"));
+
+            Play.Pay(2);
+            Assert.Equal("5", Play.Label("lb_BRItemCount"));
+            string continued = play.Run("tap btn_BRContinue", "show");
+            Assert.Contains("windows: Window_Pause\n", continued);
+            Assert.Contains("label lb_Time: 00:29", continued);
+            Assert.Equal(4, Service.getInstance().p_getItemCount("DJ_1"));
+
+            play.Run("wait 31");
+            string closed = play.Run("tap btn_BRClose", "show");
+            Assert.Contains("sound: failure", closed);
+            Assert.Contains("windows: Window_Menu\n", closed);
+            Assert.DoesNotContain("huafei_choujiang", closed);
+        }
+    }
+
+    [Fact]
+    public void GameOverShowsTheOldBestSavesTheNewOneAndOffersARole()
+    {
+        using (Play play = new Play())
+        {
+            play.StartGame("btn_LimitTime");
+            play.Run("wait 60");
+            Global_FT.GameScore = 25;
+            string closed = play.Run("tap btn_BRClose", "show");
+            Assert.Contains("sound: win", closed);
+            Assert.Contains("android: huafei_choujiang(You scored 25 (goal 40): prize draw!)", closed);
+            Assert.Contains("windows: Window_GameOver\n", closed);
+            Assert.Contains("label lb_GOBest: 0", closed);
+            Assert.DoesNotContain("label lb_GOScore: 25", closed);
+            Assert.Contains("label lb_GOScore: 25", play.Run("wait 1", "show"));
+            string offer = play.Run("wait 1.5", "show");
+            Assert.Contains("windows: Window_GameOver, Window_Gift", offer);
+            Assert.Contains("label lb_Name_R_2: Sprinter", offer);
+
+            string shared = play.Run("tap btn_GiftClose", "tap btn_Share");
+            Assert.Contains("screenshot: ycm_basketBall.png", shared);
+            Assert.Contains("android: share(Share, My score in the hoop game, " + play.SaveDir + "/ycm_basketBall.png)", shared);
+            Assert.Contains("windows: Window_Pause\n", play.Run("tap btn_Retry", "show"));
+            Assert.Contains("game: LimitTime, Playing", play.Run("wait 1.6", "show"));
+            play.Run("wait 60");
+            Global_FT.GameScore = 0;
+            Assert.Contains("label lb_MaxScore: 25", play.Run("tap btn_BRClose", "show"));
+
+            play.Restart();
+            Assert.Equal("25", Play.Label("lb_MaxScore"));
+        }
+    }
+
+    [Fact]
+    public void TwoBackPressesEndTheProgram()
+    {
+        using (Play play = new Play())
+        {
+            Assert.Contains("android: goOn2Exit()", play.Run("key escape"));
+            Assert.False(Application.quitRequested);
+            Assert.False(Program.Run("key escape"));
+            Assert.True(Application.quitRequested);
+        }
+    }
 }

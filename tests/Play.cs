@@ -74,7 +74,7 @@ public class Play : IDisposable
     public string ThrowThrough(float shift, params int[] rows)
     {
         LayBoards(shift, rows);
-        return Run("press 400 420 0.02", "wait 2.2");
+        return Run("press 400 420 0.02", "wait 2");
     }
 
     public string ThrowThrough(params int[] rows) { return ThrowThrough(0f, rows); }
