@@ -21,7 +21,8 @@ public class ComponentTests
             Assert.Equal(200f, GameObject.Find("RightWall").transform.position.x, 3);
             Circle circle = Make<Circle>();
             play.Run("wait 0.0167");
-            Assert.Equal(358f, circle.transform.localRotation.eulerAngles.z, 2);
+            Assert.Equal(Quaternion.Euler(0, 0, -2).z, circle.transform.localRotation.z, 5);
+            Assert.Equal(Quaternion.Euler(0, 0, -2).w, circle.transform.localRotation.w, 5);
         }
     }
 

@@ -34,7 +34,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles
         {
-            get { return rotation.eulerAngles; }
             set { rotation = Quaternion.Euler(value); }
         }
 
@@ -70,9 +69,7 @@ namespace UnityEngine
             return Vector3.Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
         }
 
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-        public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
 
         internal void Detach()
         {
