@@ -133,7 +133,8 @@ public static class Program
     /// <summary>Prints the open windows, the shown labels and buttons, the character, balls, boards and the game state.</summary>
     public static void Show()
     {
-        Console.WriteLine("windows: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Window_Base>().Select(w => w.name)));
+        Console.WriteLine("windows: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Window_Base>().Select(w =>
+            w.transform.localScale.x < 1f ? string.Format(CultureInfo.InvariantCulture, "{0} (scale {1:F2})", w.name, w.transform.localScale.x) : w.name)));
         foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
         {
             Console.WriteLine("label " + label.name + ": " + label.text);

@@ -13,7 +13,7 @@ public class JobTests
             Assert.Contains("android: info_setSN(", play.StartOutput);
             Assert.Contains("sound: bgm", play.StartOutput);
             string shown = play.Run("show");
-            Assert.Contains("windows: Window_Menu\n", shown);
+            Assert.Equal("Window_Menu", Play.Windows(shown));
             Assert.Equal("0", Play.Label("lb_MaxScore"));
             Assert.Contains("btn_SoundOn", shown);
             Assert.Contains("label R_1_selected", shown);
@@ -22,10 +22,10 @@ public class JobTests
             Assert.DoesNotContain("label R_1_locked", shown);
 
             Assert.Contains("label Preview_R_1(Clone): Rookie", play.Run("wait 0.3", "show"));
-            Assert.Contains("windows: Window_Menu\n", play.Run("tap btn_GetGift", "show"));
+            Assert.Equal("Window_Menu", Play.Windows(play.Run("tap btn_GetGift", "show")));
 
             play.Restart();
-            Assert.Contains("windows: Window_Menu\n", play.Run("wait 0.5", "show"));
+            Assert.Equal("Window_Menu", Play.Windows(play.Run("wait 0.5", "show")));
         }
     }
 
@@ -59,7 +59,7 @@ public class JobTests
         {
             play.Run("wait 0.3", "tap btn_GetGift");
             string offer = play.Run("tap card_R_2", "show");
-            Assert.Contains("windows: Window_Menu, Window_Gift", offer);
+            Assert.Equal("Window_Menu, Window_Gift", Play.Windows(offer));
             Assert.Contains("label lb_GiftRoleDes: Runs 20% faster.", offer);
             Assert.Contains("label lb_GiftPay: Unlock the Sprinter for", offer);
             play.Run("tap btn_GiftClose");
@@ -92,7 +92,7 @@ public class JobTests
             Assert.Equal("00:49", Play.Label("lb_Time"));
 
             string end = play.Run("wait 50", "show");
-            Assert.Contains("windows: Window_BreakRecord\n", end);
+            Assert.Equal("Window_BreakRecord", Play.Windows(end));
             Assert.Contains("label lb_BRScore: 0", end);
             Assert.Contains("label lb_BRBest: 0", end);
             Assert.Contains("label lb_BRLottery: Score 20 for a prize draw", end);
@@ -115,7 +115,7 @@ public class JobTests
                 if (left > 0) play.WaitForBall();
                 play.Run("wait 1");
             }
-            Assert.Contains("windows: Window_BreakRecord\n", play.Run("wait 3", "show"));
+            Assert.Equal("Window_BreakRecord", Play.Windows(play.Run("wait 3", "show")));
         }
     }
 
@@ -126,9 +126,9 @@ public class JobTests
         {
             string started = play.Run("wait 0.3", "tap btn_GetGift", "tap btn_Mode", "tap btn_Mix", "show");
             Assert.Contains("android: evt_send(startGame)", started);
-            Assert.Contains("windows: \n", started);
+            Assert.Equal("", Play.Windows(started));
             Assert.Contains("game: Mix, Playing", started);
-            Assert.Contains("windows: Window_BreakRecord\n", play.Run("wait 2.5", "show"));
+            Assert.Equal("Window_BreakRecord", Play.Windows(play.Run("wait 2.5", "show")));
             Assert.Contains("label lb_GiftPay: 3 Extra time and 3 Extra balls", play.Run("tap btn_BRContinue", "show"));
         }
     }
@@ -347,7 +347,7 @@ public class JobTests
             Assert.Contains("label lb_Score: 0", restarted);
             Assert.Contains("label lb_Time: 00:59", restarted);
 
-            Assert.Contains("windows: Window_Menu\n", play.Run("tap btn_Pause", "tap btn_ReturnMenu", "show"));
+            Assert.Equal("Window_Menu", Play.Windows(play.Run("tap btn_Pause", "tap btn_ReturnMenu", "show")));
         }
     }
 
@@ -359,7 +359,7 @@ public class JobTests
             play.StartGame("btn_LimitTime");
             play.Run("wait 60");
             string offer = play.Run("tap btn_BRContinue", "show");
-            Assert.Contains("windows: Window_BreakRecord, Window_Gift", offer);
+            Assert.Equal("Window_BreakRecord, Window_Gift", Play.Windows(offer));
             Assert.Contains("label lb_GiftPay: 5 Extra time for", offer);
             Assert.Contains("android: pay_startPay(2, 1)", play.Run("tap btn_GetGift"));
             Assert.Equal("0", Play.Label("lb_BRItemCount"));
@@ -367,14 +367,14 @@ public class JobTests
             Play.Pay(2);
             Assert.Equal("5", Play.Label("lb_BRItemCount"));
             string continued = play.Run("tap btn_BRContinue", "show");
-            Assert.Contains("windows: Window_Pause\n", continued);
+            Assert.Equal("Window_Pause", Play.Windows(continued));
             Assert.Contains("label lb_Time: 00:29", continued);
             Assert.Equal(4, Service.getInstance().p_getItemCount("DJ_1"));
 
             play.Run("wait 31");
             string closed = play.Run("tap btn_BRClose", "show");
             Assert.Contains("sound: failure", closed);
-            Assert.Contains("windows: Window_Menu\n", closed);
+            Assert.Equal("Window_Menu", Play.Windows(closed));
             Assert.DoesNotContain("huafei_choujiang", closed);
         }
     }
@@ -390,18 +390,18 @@ public class JobTests
             string closed = play.Run("tap btn_BRClose", "show");
             Assert.Contains("sound: win", closed);
             Assert.Contains("android: huafei_choujiang(You scored 25 (goal 40): prize draw!)", closed);
-            Assert.Contains("windows: Window_GameOver\n", closed);
+            Assert.Equal("Window_GameOver", Play.Windows(closed));
             Assert.Contains("label lb_GOBest: 0", closed);
             Assert.DoesNotContain("label lb_GOScore: 25", closed);
             Assert.Contains("label lb_GOScore: 25", play.Run("wait 1", "show"));
             string offer = play.Run("wait 1.5", "show");
-            Assert.Contains("windows: Window_GameOver, Window_Gift", offer);
+            Assert.Equal("Window_GameOver, Window_Gift", Play.Windows(offer));
             Assert.Contains("label lb_Name_R_2: Sprinter", offer);
 
             string shared = play.Run("tap btn_GiftClose", "tap btn_Share");
             Assert.Contains("screenshot: ycm_basketBall.png", shared);
             Assert.Contains("android: share(Share, My score in the hoop game, " + play.SaveDir + "/ycm_basketBall.png)", shared);
-            Assert.Contains("windows: Window_Pause\n", play.Run("tap btn_Retry", "show"));
+            Assert.Equal("Window_Pause", Play.Windows(play.Run("tap btn_Retry", "show")));
             Assert.Contains("game: LimitTime, Playing", play.Run("wait 1.6", "show"));
             play.Run("wait 60");
             Global_FT.GameScore = 0;

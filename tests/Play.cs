@@ -107,6 +107,13 @@ public class Play : IDisposable
         return UnityEngine.Object.FindObjectsOfType<T>().First(c => c.name == name);
     }
 
+    /// <summary>The open windows in what show printed, without their scale.</summary>
+    public static string Windows(string shown)
+    {
+        string line = shown.Split('\n').Last(l => l.StartsWith("windows:"));
+        return System.Text.RegularExpressions.Regex.Replace(line.Substring(8).Trim(), @" \(scale [\d.]+\)", "");
+    }
+
     public static string Label(string name) { return Find<UILabel>(name).text; }
 
     public void Dispose()

@@ -253,13 +253,13 @@ public class RuleTests
             Assert.Equal(ENUMWINDOWID.W_BreakRecord, WindowManager.msp_CurtWindow);
             WindowManager.EnableWindow(ENUMWINDOWID.W_GameOver, true);
             Assert.Equal(ENUMWINDOWID.W_GameOver, WindowManager.msp_CurtWindow);
-            Assert.Contains("windows: Window_Menu, Window_GameOver\n", play.Run("show"));
+            Assert.Equal("Window_Menu, Window_GameOver", Play.Windows(play.Run("show")));
             WindowManager.EnableWindow_G(false, ENUM_W_G.W_Two);
             WindowManager.EnableWindow(ENUMWINDOWID.W_Gift, true);
             Assert.Equal(ENUMWINDOWID.W_Gift, WindowManager.msp_CurtWindow);
-            Assert.Contains("windows: Window_Menu, Window_GameOver, Window_Gift\n", play.Run("show"));
+            Assert.Equal("Window_Menu, Window_GameOver, Window_Gift", Play.Windows(play.Run("show")));
             WindowManager.EnableWindow(ENUMWINDOWID.W_Menu, true);
-            Assert.Contains("windows: Window_Menu, Window_GameOver, Window_Gift\n", play.Run("show"));
+            Assert.Equal("Window_Menu, Window_GameOver, Window_Gift", Play.Windows(play.Run("show")));
         }
     }
 
