@@ -68,9 +68,10 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
 
+        /// <summary>The scene's active objects, read as they are: callers that change the scene take a copy.</summary>
         internal static IEnumerable<GameObject> Live()
         {
-            return objects.Where(g => g.activeInHierarchy).ToArray();
+            return objects.Where(g => g.activeInHierarchy);
         }
 
         internal static IEnumerable<T> LiveComponents<T>() where T : Component

@@ -100,13 +100,15 @@ namespace UnityEngine
                 body.transform.position += body.velocity * dt;
             }
             Collider[] colliders = Engine.LiveComponents<Collider>().Where(c => c.enabled).ToArray();
-            contacts.RemoveWhere(p => !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2));
+            Rigidbody[] bodies = colliders.Select(c => c.Body).ToArray();
+            HashSet<Collider> present = new HashSet<Collider>(colliders);
+            contacts.RemoveWhere(p => !present.Contains(p.Item1) || !present.Contains(p.Item2));
             for (int i = 0; i < colliders.Length; i++)
             {
                 for (int j = i + 1; j < colliders.Length; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.Body == null && b.Body == null || a.Body == b.Body) continue;
+                    if (bodies[i] == null && bodies[j] == null || bodies[i] == bodies[j]) continue;
                     bool touching = a.Overlaps(b);
                     if (touching == contacts.Contains((a, b))) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
@@ -116,8 +118,8 @@ namespace UnityEngine
                         if (trigger) Tell(a, b, "OnTriggerEnter");
                         else
                         {
-                            if (b.Body == null && b.Holds(a)) a.Body.velocity = Vector3.zero;
-                            if (a.Body == null && a.Holds(b)) b.Body.velocity = Vector3.zero;
+                            if (bodies[j] == null && b.Holds(a)) bodies[i].velocity = Vector3.zero;
+                            if (bodies[i] == null && a.Holds(b)) bodies[j].velocity = Vector3.zero;
                             a.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = b.gameObject }, SendMessageOptions.DontRequireReceiver);
                             b.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = a.gameObject }, SendMessageOptions.DontRequireReceiver);
                         }
