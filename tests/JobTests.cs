@@ -186,14 +186,14 @@ public class JobTests
         using (Play play = new Play())
         {
             play.StartGame("btn_LimitTime");
-            UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == 0).SetToNormalBoard();
+            FirstBoard(0).SetToNormalBoard();
             string goal = play.ThrowThrough(0);
             Assert.Contains("sound: goalin", goal);
             Assert.Equal("1", Play.Label("lb_Score"));
 
             play.WaitForBall();
             play.Run("wait 1");
-            UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == 1).boardType = Board.BoardType.Normal_r;
+            FirstBoard(1).boardType = Board.BoardType.Normal_r;
             play.ThrowThrough(1);
             Assert.Equal("3", Play.Label("lb_Score"));
 
@@ -201,7 +201,7 @@ public class JobTests
             play.Run("wait 1");
             Assert.Contains("sound: ballbounce", play.ThrowThrough(-16f, 0));
 
-            Board top = UnityEngine.Object.FindObjectsOfType<Board>().First(b => b.boardIndex == 0);
+            Board top = FirstBoard(0);
             float before = top.transform.position.x;
             play.Run("wait 1");
             Assert.True(top.transform.position.x > before || top.transform.position.x < -240f);

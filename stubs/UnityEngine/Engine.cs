@@ -74,7 +74,7 @@ namespace UnityEngine
             return objects.Where(g => g.activeInHierarchy);
         }
 
-        internal static IEnumerable<T> LiveComponents<T>() where T : Component
+        internal static T[] LiveComponents<T>() where T : Component
         {
             return Live().SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToArray();
         }

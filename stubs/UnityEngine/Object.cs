@@ -42,6 +42,6 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object obj) { }
 
         /// <summary>The components of type T on the scene's active objects, in creation order.</summary>
-        public static T[] FindObjectsOfType<T>() where T : Component { return Engine.LiveComponents<T>().ToArray(); }
+        public static T[] FindObjectsOfType<T>() where T : Component { return Engine.LiveComponents<T>(); }
     }
 }
