@@ -335,7 +335,6 @@ public static class MainScene {
         gift.btn_Close = Button("btn_GiftClose", win.transform, null);
         gift.btn_getGift = Button("btn_GetGift", win.transform, null);
         gift.ctx_pay = Label("lb_GiftPay", win.transform, "");
-        gift.ctx_R_des = Label("lb_GiftRoleDes", win.transform, "");
         gift.Gbg = Node("GiftBg", win.transform);
         gift.go1 = Node("GiftOne", win.transform);
         gift.ctx_DJ_num = Label("lb_GiftNum", gift.go1.transform, "");
@@ -344,6 +343,7 @@ public static class MainScene {
         gift.ctx_DJ_num2 = Label("lb_GiftNum2", gift.go2.transform, "");
         gift.Rbg = Node("RoleBg", win.transform);
         gift.Rbg_k = Node("RoleFrame", gift.Rbg.transform);
+        gift.ctx_R_des = Label("lb_GiftRoleDes", gift.Rbg.transform, "");
         gift.name2 = Label("lb_Name_R_2", win.transform, "Sprinter").gameObject;
         gift.name3 = Label("lb_Name_R_3", win.transform, "Veteran").gameObject;
         gift.Li2 = Label("lb_Free", win.transform, "Free!").gameObject;

@@ -129,7 +129,9 @@ public class JobTests
             Assert.Equal("", Play.Windows(started));
             Assert.Contains("game: Mix, Playing", started);
             Assert.Equal("Window_BreakRecord", Play.Windows(play.Run("wait 2.5", "show")));
-            Assert.Contains("label lb_GiftPay: 3 Extra time and 3 Extra balls", play.Run("tap btn_BRContinue", "show"));
+            string pack = play.Run("tap btn_BRContinue", "show");
+            Assert.Contains("label lb_GiftPay: 3 Extra time and 3 Extra balls", pack);
+            Assert.DoesNotContain("lb_GiftRoleDes", pack);
         }
     }
 
