@@ -149,7 +149,7 @@ public static class MainScene {
         return rowObj;
     }
 
-    static GameObject Rim(GameObject rimObj, Board board, tk2dSpriteAnimator rimSprite) {
+    static void Rim(GameObject rimObj, Board board, tk2dSpriteAnimator rimSprite) {
         if (rimObj.GetComponent<BoxCollider>() == null) {
             rimObj.AddComponent<BoxCollider>().size = new Vector3(4, 4, 10);
         }
@@ -158,7 +158,6 @@ public static class MainScene {
         rim.boardScript = board;
         rim.board_tk2dSprite = board.board_tk2dSprite;
         rim.rim_tk2dSprite = rimSprite;
-        return rimObj;
     }
 
     static void BuildMenu(Transform windows) {
