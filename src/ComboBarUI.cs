@@ -12,8 +12,12 @@ public class ComboBarUI : MonoBehaviour
     public Transform tweenTo;
 	// Use this for initialization
 	void Start () {
-		// Never unsubscribed, so the handler outlives this object.
+		// Removed again in OnDestroy, so a destroyed bar is not called.
 		EventManager.OnCombo += OnCombo;
+	}
+
+	void OnDestroy () {
+		EventManager.OnCombo -= OnCombo;
 	}
 	
 	// Update is called once per frame

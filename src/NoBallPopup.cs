@@ -16,6 +16,11 @@ public class NoBallPopup : MonoBehaviour
 		popupObj.SetActive(false);
 	}
 	
+	private void OnDestroy()
+	{
+		EventManager.OnCatchBall -= OnCatchBall;
+	}
+	
 	private void OnCatchBall(bool isCatched)
 	{
 		if (isCatched)

@@ -11,9 +11,13 @@ public class PropertyEffectUI : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-        // Never unsubscribed; a destroyed instance would still receive events.
+        // Removed again in OnDestroy, so a destroyed instance receives no events.
         EventManager.OnGetPropertyBasketry += OnGetPropertyBasketry;
 	}
+
+    void OnDestroy () {
+        EventManager.OnGetPropertyBasketry -= OnGetPropertyBasketry;
+    }
 	
     private void OnGetPropertyBasketry(Board.BoardType boardType)
     {

@@ -14,12 +14,17 @@ public class RoleInfoUI : MonoBehaviour {
 
 	void Start () {
 
-        // Both handlers stay subscribed for the life of this object; each card filters events by
-        // its own roleId.
+        // Both handlers stay subscribed until OnDestroy; each card filters events by its own
+        // roleId.
         EventManager.OnSelectRole += OnSelectRole;
         EventManager.OnUnlockRole += OnUnlockRole;
         refreshRoleInfo();
 	}
+
+    void OnDestroy() {
+        EventManager.OnSelectRole -= OnSelectRole;
+        EventManager.OnUnlockRole -= OnUnlockRole;
+    }
 
     public void refreshRoleInfo() {
         // voRole stays null if no role in the list has this roleId, and OnClick would then fail

@@ -13,10 +13,15 @@ public class ShowLeftBallUI : MonoBehaviour
 
 	// Use this for initialization
 	void Awake () {
-        // Never unsubscribed, so the handler outlives this object.
+        // Removed again in OnDestroy, so a destroyed label is not called.
         EventManager.OnUpdateBallCount += OnUpdateBallCount;
         EventManager.OnAddBall += OnAddBall;
 	}
+
+    void OnDestroy () {
+        EventManager.OnUpdateBallCount -= OnUpdateBallCount;
+        EventManager.OnAddBall -= OnAddBall;
+    }
 	
     void OnUpdateBallCount(int ballCount)
     {

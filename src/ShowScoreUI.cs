@@ -17,6 +17,11 @@ public class ShowScoreUI : MonoBehaviour
         EventManager.OnUpdateAddScore += OnUpdateAddScore;
 	}
 
+    void OnDestroy () {
+        EventManager.OnUpdateScore -= OnUpdateScore;
+        EventManager.OnUpdateAddScore -= OnUpdateAddScore;
+    }
+
     /// <summary>
     /// Resets scale in case a pulse was cut off when the object was disabled.
     /// </summary>

@@ -62,11 +62,16 @@ public class Window_Pause : Window_Base {
         // Hidden until OnShowBoomBtn(true) arrives.
         boomBtn.gameObject.SetActive(false);
 
-        // These handlers are never removed here, so the window must live as long as EventManager
-        // raises these events.
+        // These handlers are removed again in OnDestroy.
         EventManager.OnShowBoomBtn += OnShowBoomBtn;
         EventManager.OnModeStartEnd += OnModeStartEnd;
         EventManager.OnShowGuideUI += OnShowGuideUI;
+    }
+
+    void OnDestroy() {
+        EventManager.OnShowBoomBtn -= OnShowBoomBtn;
+        EventManager.OnModeStartEnd -= OnModeStartEnd;
+        EventManager.OnShowGuideUI -= OnShowGuideUI;
     }
 
     public void OnPauseClick() {

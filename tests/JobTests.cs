@@ -255,19 +255,20 @@ public class JobTests
             Assert.InRange(Global_FT.time_game - time, 7.5f, 8.5f);
             Assert.Equal("Time+00:10", Play.Label("lb_AddTime"));
 
-            play.WaitForBall();
-            Make(Board.BoardType.Super);
-            play.ThrowThrough(0);
-            Assert.True(Global_FT.bSuperState);
-            Assert.NotNull(GameObject.Find("SuperBar"));
-            Assert.True(Character_FT.Instance.ballCatcher.isCatched);
-
             play.Restart();
             play.StartGame("btn_LimitBall");
             Make(Board.BoardType.AddBall);
             play.ThrowThrough(0);
             Assert.Equal("12/10", Play.Label("lb_BallCount"));
             Assert.Equal("+ 3", Play.Label("lb_AddBall"));
+
+            play.WaitForBall();
+            Make(Board.BoardType.Super);
+            play.ThrowThrough(0);
+            Assert.True(Global_FT.bSuperState);
+            Assert.NotNull(GameObject.Find("SuperBar"));
+            Assert.True(Character_FT.Instance.ballCatcher.isCatched);
+            Assert.Equal("Super ball!", Play.Label("lb_SuperEffect"));
         }
     }
 
@@ -276,6 +277,8 @@ public class JobTests
     {
         using (Play play = new Play())
         {
+            play.StartGame("btn_LimitTime");
+            play.Restart();
             play.StartGame("btn_LimitTime");
             string combo = play.ThrowThrough(0, 1);
             Assert.Equal("2", Play.Label("lb_ComboNum"));

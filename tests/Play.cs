@@ -30,11 +30,6 @@ public class Play : IDisposable
     {
         WindowManager.m_WindowList.Clear();
         WindowManager.msp_CurtWindow = ENUMWINDOWID.W_None;
-        foreach (FieldInfo f in typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                     .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-        {
-            f.SetValue(null, null);
-        }
         typeof(Window_Menu).GetField("numTg", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         Global_FT.GameScore = 0;
         Global_FT.boom_count = 0;

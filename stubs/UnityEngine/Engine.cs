@@ -17,13 +17,18 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static int counter;
 
-        /// <summary>Empties the scene and the engine's clocks, input and saves cache, as a fresh start does.</summary>
+        /// <summary>
+        /// Unloads the scene as a scene load does (OnDisable, then OnDestroy) and empties the engine's
+        /// clocks, input and saves cache, as a fresh start does.
+        /// </summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects)
+            GameObject[] scene = objects.ToArray();
+            foreach (GameObject go in scene) foreach (Component c in go.components.ToArray()) Disable(c);
+            foreach (GameObject go in scene)
             {
+                foreach (Component c in go.components.ToArray()) Remove(c);
                 go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
             }
             objects.Clear();
             behaviours.Clear();
@@ -170,6 +175,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject root = CopyTree(source, map);
