@@ -42,14 +42,14 @@ public class BGM_FT : MonoBehaviour {
 	void Start () 
 	{
         // Only one tagged BGM object may exist; a later duplicate destroys itself and keeps
-        // nothing running.
-        _instance = this;
+        // nothing running and leaves Instance on the one that stays.
         GameObject[] objs = GameObject.FindGameObjectsWithTag("BGM");
         if(objs.Length > 1)
         {
             DestroyImmediate(this.gameObject);
             return;
         }
+        _instance = this;
 		AudioSource_BGM = 	GameObject.Find("BGM").GetComponent< AudioSource >();
 		
         Stop_BGM();
