@@ -82,7 +82,7 @@ public class GameManager_FT : MonoBehaviour
 				WindowManager.EnableWindow(ENUMWINDOWID.W_BreakRecord, true);
 			}
 		}
-		else if (gameMode == GameMode.LimitBall || gameMode == GameMode.Mix)
+		if (gameMode == GameMode.LimitBall || gameMode == GameMode.Mix)
 		{
 			// Ends only when the count has gone below zero and fewer than two children stay under
 			// the "Balls" object, so a shot still in flight can land first.
@@ -95,11 +95,6 @@ public class GameManager_FT : MonoBehaviour
 			}
 		}
 
-		if (gameState ==  GameState.GameOver)
-		{
-			EventManager.NotifyOnGameOver();
-		}
-		
 		updateUIBar();
 	}
 	
