@@ -244,6 +244,7 @@ public class Vo_GameData
         vo.ballCount_ = this.ballCount_;
         vo.addTime_ = this.addTime_;
         vo.gameTime_ = this.gameTime_;
+        vo.addBallCount_ = this.addBallCount_;
 
         return vo;
 

@@ -271,6 +271,7 @@ public class RuleTests
         Assert.NotEqual(0.25f, Cxor.SetVal(0.25f));
         Assert.Equal(0.25f, Cxor.GetVal(Cxor.SetVal(0.25f)));
         Assert.Equal(60f, Service_GameTime());
+        Assert.Equal(3, Factory_GameData.instance.getVo().cloneVo().addBallCount);
     }
 
     static float Service_GameTime()
