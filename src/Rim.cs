@@ -137,6 +137,7 @@ public class Rim : MonoBehaviour
         {
 	    	if (bGoaled)
 			{
+				isGetIn = false;
 				return;
 			}
 			// bGoaled holds for 1 s so one ball cannot score twice and bounces are muted
