@@ -23,13 +23,7 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            GameObject[] scene = objects.ToArray();
-            foreach (GameObject go in scene) foreach (Component c in go.components.ToArray()) Disable(c);
-            foreach (GameObject go in scene)
-            {
-                foreach (Component c in go.components.ToArray()) Remove(c);
-                go.destroyed = true;
-            }
+            foreach (GameObject root in objects.Where(go => go.transform.parent == null).ToArray()) DestroyNow(root);
             objects.Clear();
             behaviours.Clear();
             pending.Clear();
