@@ -33,8 +33,8 @@ public class AddTimeUI : MonoBehaviour
         tweenTrans.from = from;
         tweenTrans.to = to;
 
-        int min=(int)addTime / 60;
-        int sec=(int)addTime % 60;
+        int min=addTime / 60;
+        int sec=addTime % 60;
         // 75 seconds shows "Time+01:15".
         string strTime = string.Format("{00:00}:{01:00}",min,sec);
         lb_Score.text = "Time+"+strTime;

@@ -16,7 +16,7 @@ public abstract class GameDoorTemplate : MonoBehaviour {
         
         AndriodFunc.init(getActivityFullName());
         
-        AndriodFunc.call("info_setSN", (object)getPlayerID());
+        AndriodFunc.call("info_setSN", getPlayerID());
         
         payer = new Payer_Android(getSimName());
         

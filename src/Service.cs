@@ -21,7 +21,7 @@ public class Service : MonoBehaviour {
 	}
 
 	public static Service getInstance(){
-		GameObject obj=GameObject.Find("_0InitService") as GameObject;
+		GameObject obj=GameObject.Find("_0InitService");
 		// Throws if no object carries that name.
 		return obj.GetComponent<Service>();
 	}
@@ -34,7 +34,7 @@ public class Service : MonoBehaviour {
 	}
 
 	public Vo_GameData f_getGameDate_C(){
-		return Factory_GameData.instance.getVo().cloneVo() as Vo_GameData;
+		return Factory_GameData.instance.getVo().cloneVo();
 	}
 
 	public List<Vo_Item> f_getList_VoItem(){
@@ -42,7 +42,7 @@ public class Service : MonoBehaviour {
 		List<Vo_Item> list_clone=new List<Vo_Item>();
 
 		foreach(Vo_Item vo in list_Vo){
-			list_clone.Add(vo.cloneVo() as Vo_Item);
+			list_clone.Add(vo.cloneVo());
 		}
 
 		return list_clone;
@@ -51,15 +51,15 @@ public class Service : MonoBehaviour {
 	public Vo_Item f_getVo_VoItem(string itemId){
 		// Getters clone so callers cannot alter cached table rows; an unknown id throws here,
 		// since getVo returns null.
-		return Factory_Item.instance.getVo(itemId).cloneVo() as Vo_Item;
+		return Factory_Item.instance.getVo(itemId).cloneVo();
 	}
 
 	public Vo_Role f_getVo_VoRole(string roleId){
-		return Factory_Role.instance.getVo(roleId).cloneVo() as Vo_Role;
+		return Factory_Role.instance.getVo(roleId).cloneVo();
 	}
 
 	public Vo_Pay f_getVo_VoPay(string payId){
-		return Factory_Pay.instance.getVo(payId).cloneVo() as Vo_Pay;
+		return Factory_Pay.instance.getVo(payId).cloneVo();
 	}
 
 	public List<Vo_Role> f_getList_VoRole(){
@@ -67,7 +67,7 @@ public class Service : MonoBehaviour {
 		List<Vo_Role> list_clone=new List<Vo_Role>();
 
 		foreach(Vo_Role vo in list_Vo){
-			list_clone.Add(vo.cloneVo() as Vo_Role);
+			list_clone.Add(vo.cloneVo());
 		}
 
 		return list_clone;
@@ -112,7 +112,7 @@ public class Service : MonoBehaviour {
 	public bool item_useItem(string itemId, int count){
 		bool success=false;
 		if(itemId!=null){
-			switch ((itemId)){
+			switch (itemId){
 			case "DJ_1":
 				if(Service.getInstance().p_useItem("DJ_1", 1)){
 					Global_FT.time_game+=f_getVo_VoItem("DJ_1").itemValue;
@@ -190,7 +190,7 @@ public class Service : MonoBehaviour {
 	}
 
 	private static void refreshOther_br(){
-		GameObject obj=GameObject.FindGameObjectWithTag("Win_BreakRecord") as GameObject;
+		GameObject obj=GameObject.FindGameObjectWithTag("Win_BreakRecord");
 		if(obj!=null && obj.activeSelf){
 			Window_BreakRecord window=obj.GetComponent<Window_BreakRecord>();
 			window.refreshWin();
@@ -198,7 +198,7 @@ public class Service : MonoBehaviour {
 	}
 
 	private static void refreshCount_pause(){
-		GameObject obj=GameObject.FindGameObjectWithTag("Win_Pause") as GameObject;
+		GameObject obj=GameObject.FindGameObjectWithTag("Win_Pause");
 		// Buying DJ_3 from an open pause window resumes play and spends one at once.
 		if(obj!=null && obj.activeSelf){
 			GameManager_FT.Instance.OnBtn_Pause_Back();
@@ -213,14 +213,14 @@ public class Service : MonoBehaviour {
 	}
 
 	private static void refreshOther_m(string rid){
-		GameObject obj=GameObject.FindGameObjectWithTag("Win_Menu") as GameObject;
+		GameObject obj=GameObject.FindGameObjectWithTag("Win_Menu");
 		if(obj!=null && obj.activeSelf){
 			EventManager.NotifyOnUnlockRole(rid);
 		}
 	}
 
 	private static void onSelect_m(){
-		GameObject obj=GameObject.FindGameObjectWithTag("Win_Menu") as GameObject;
+		GameObject obj=GameObject.FindGameObjectWithTag("Win_Menu");
 		if(obj!=null && obj.activeSelf){
 			EventManager.NotifyOnSelectRole();
 		}
