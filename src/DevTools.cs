@@ -38,9 +38,7 @@ public class DevTools {
 
         using (StringReader reader = new StringReader(xml)) {
 
-            object temp = serializer.Deserialize(reader);
-
-            return temp;
+            return serializer.Deserialize(reader);
         }
     }
 

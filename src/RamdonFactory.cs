@@ -46,15 +46,13 @@ public class RamdonFactory
     //随机得到float类型[0,total]间的值
     public float getRandom_f(float total) {
         // NextDouble is below 1, so the result lies in [0, total), not up to total.
-        double ret = total * random.NextDouble();
-        return (float)ret;
+        return (float)(total * random.NextDouble());
     }
     
     //将GUID作为基数，获取随机浮点数
     public float getRandom_f_GUID(float total) 
     {
-    	double ret = total * (new System.Random(Guid.NewGuid().GetHashCode())).NextDouble();
-		return (float)ret;
+    	return (float)(total * (new System.Random(Guid.NewGuid().GetHashCode())).NextDouble());
     }
 
     //使用概率,如:传入40,代表用40%几率产生一个真值

@@ -52,8 +52,7 @@ public class ShowScoreUI : MonoBehaviour
         while ((Time.time - startTime) < 0.5f)
         {
             float rate = (Time.time - startTime) / 0.5f;
-            Vector3 vScale = Vector3.Lerp(fromScale, toSclae, rate);
-            transform.localScale = vScale;
+            transform.localScale = Vector3.Lerp(fromScale, toSclae, rate);
             yield return null;
         }
         // Snaps to the end value since the loop exits before rate reaches 1.
@@ -63,8 +62,7 @@ public class ShowScoreUI : MonoBehaviour
         while ((Time.time - startTime) < 0.5f)
         {
             float rate = (Time.time - startTime) / 0.5f;
-            Vector3 vScale = Vector3.Lerp(toSclae, fromScale, rate);
-            transform.localScale = vScale;
+            transform.localScale = Vector3.Lerp(toSclae, fromScale, rate);
             yield return null;
         }
         transform.localScale = fromScale;

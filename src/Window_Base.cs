@@ -93,8 +93,7 @@ public abstract class Window_Base : MonoBehaviour {
 	private  void disableChildrenWins(bool show)
 	{
 		foreach (UIPanel up in m_ChildrenWindows) {
-			GameObject gobj = up.gameObject;
-			gobj.SetActive(show);
+			up.gameObject.SetActive(show);
 		}
 	}
 	

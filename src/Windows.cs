@@ -8,8 +8,7 @@ public class Windows : MonoBehaviour {
     void Start() {
         int num = ui.transform.childCount;
         for (int i = 0; i < num; i++) {
-            GameObject goObj = ui.transform.GetChild(i).gameObject;
-            goObj.SetActive(true);
+            ui.transform.GetChild(i).gameObject.SetActive(true);
         }
     }
 }
