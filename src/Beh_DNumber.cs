@@ -72,10 +72,10 @@ public class Beh_DNumber : ani_DNumber
 	public static void setDNumber(string number, UILabel label)
 	{
 		try{
-			int n=int.Parse(number);
+			int aim=int.Parse(number);
 			// Parsed only so that non-numeric label text throws and takes the fallback below.
-			int o = int.Parse(label.text);
-			label.GetComponent<Beh_DNumber>().Set(n);
+			int shown = int.Parse(label.text);
+			label.GetComponent<Beh_DNumber>().Set(aim);
 		}catch(Exception e)
 		{
 			Debug.Log(e);

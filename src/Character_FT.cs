@@ -237,9 +237,9 @@ public class Character_FT : MonoBehaviour
         {
             // Touch mode. The last moving touch in the bottom half sets the direction, and only a
             // touch that has just begun in the top half can shoot.
-            int num = Input.touchCount;
+            int touchCount = Input.touchCount;
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < touchCount; i++)
             {
                 Touch t = Input.GetTouch(i);
 

@@ -337,13 +337,13 @@ public class GameManager_FT : MonoBehaviour
     }
     
     private void resetBalls() {
-    	GameObject[] obj =  GameObject.FindGameObjectsWithTag("Ball");
+    	GameObject[] balls =  GameObject.FindGameObjectsWithTag("Ball");
     	
-    	if(obj!=null && obj.Length>0)
+    	if(balls!=null && balls.Length>0)
     	{
-    		foreach(GameObject o in obj)
+    		foreach(GameObject ball in balls)
     		{
-    			Destroy(o);
+    			Destroy(ball);
     		}
     	}
     }
@@ -386,18 +386,18 @@ public class GameManager_FT : MonoBehaviour
 
 		for (int i = 0; i < go.transform.childCount; i++)
 		{
-			GameObject obj = go.transform.GetChild(i).gameObject;
+			GameObject child = go.transform.GetChild(i).gameObject;
 			if (i == 0)
 			{
-				obj.transform.localPosition = new Vector3(-180.0f, obj.transform.localPosition.y, obj.transform.localPosition.z);
+				child.transform.localPosition = new Vector3(-180.0f, child.transform.localPosition.y, child.transform.localPosition.z);
 			}
 			else
 			{
-				GameObject obj2 = go.transform.GetChild(i - 1).gameObject;
-				obj.transform.localPosition = new Vector3(obj2.transform.localPosition.x + gamedata.boardInitOffset, obj.transform.localPosition.y, obj.transform.localPosition.z);
+				GameObject previousChild = go.transform.GetChild(i - 1).gameObject;
+				child.transform.localPosition = new Vector3(previousChild.transform.localPosition.x + gamedata.boardInitOffset, child.transform.localPosition.y, child.transform.localPosition.z);
 			}
 
-			Board b = obj.GetComponent<Board>();
+			Board b = child.GetComponent<Board>();
 			if (b != null)
 			{
 				b.SetToNormalBoard();

@@ -6,8 +6,8 @@ using UnityEngine;
 public class Windows : MonoBehaviour {
     public GameObject ui;
     void Start() {
-        int num = ui.transform.childCount;
-        for (int i = 0; i < num; i++) {
+        int childCount = ui.transform.childCount;
+        for (int i = 0; i < childCount; i++) {
             ui.transform.GetChild(i).gameObject.SetActive(true);
         }
     }

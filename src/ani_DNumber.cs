@@ -25,17 +25,17 @@ public abstract class ani_DNumber : MonoBehaviour {
 	{
 		// Runs only while some distance is left; the sign of numberPool gives the direction.
 		if (numberPool > 0 || numberPool < 0) {
-			float o = getPerFrame ();
+			float step = getPerFrame ();
 
 			// Makes each step at least 1 so a small pool always ends; steps of 0 are left alone.
-			if(Mathf.Abs(o)<1 && Mathf.Abs(o)!=0)
+			if(Mathf.Abs(step)<1 && Mathf.Abs(step)!=0)
 			{
-				o=o<0?-1:1;
+				step=step<0?-1:1;
 			}
 
-			int n = 0;
+			int number = 0;
 			try{
-				n = int.Parse(getText());
+				number = int.Parse(getText());
 			}catch(Exception e)
 			{
 				Debug.Log(e.ToString());
@@ -43,24 +43,24 @@ public abstract class ani_DNumber : MonoBehaviour {
 
 			// Steps until the next step would reach or pass the pool, then snaps to aimNumber, so
 			// it never overshoots.
-			bool yes = numberPool > 0 && o < numberPool;
-			yes = yes || numberPool < 0 && o > numberPool;
+			bool moreThanAStepLeft = numberPool > 0 && step < numberPool;
+			moreThanAStepLeft = moreThanAStepLeft || numberPool < 0 && step > numberPool;
 
-			if (yes) {
+			if (moreThanAStepLeft) {
 				
-				numberPool -= (int)o;
-				n += (int)o;
+				numberPool -= (int)step;
+				number += (int)step;
 
 				if(onNumberChange!=null)
 				{
 					onNumberChange();
 				}
-				setText(n.ToString());
+				setText(number.ToString());
 				
 			}
 			else
 			{	
-				n += numberPool;
+				number += numberPool;
 				numberPool = 0;
 				setText(aimNumber.ToString());
 				aimNumber=0;
