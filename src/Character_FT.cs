@@ -74,21 +74,21 @@ public class Character_FT : MonoBehaviour
     {
         switch (Service.getInstance().p_getCurRId())
         {
-            case "R_1":
+            case R.RoleId.R_1:
                 tk2dSprite_char = role1Animator;
                 objSprite = role1Animator.gameObject;
                 role1Animator.gameObject.SetActive(true);
                 role2Animator.gameObject.SetActive(false);
                 role3Animator.gameObject.SetActive(false);
                 break;
-            case "R_2":
+            case R.RoleId.R_2:
                 tk2dSprite_char = role2Animator;
                 objSprite = role2Animator.gameObject;
                 role1Animator.gameObject.SetActive(false);
                 role2Animator.gameObject.SetActive(true);
                 role3Animator.gameObject.SetActive(false);
                 break;
-            case "R_3":
+            case R.RoleId.R_3:
                 tk2dSprite_char = role3Animator;
                 objSprite = role3Animator.gameObject;
                 role1Animator.gameObject.SetActive(false);
@@ -168,7 +168,7 @@ public class Character_FT : MonoBehaviour
                     tk2dSprite_char.AnimationEventTriggered = null;
                     tk2dSprite_char.Play("Shoot");
 
-                    if (Service.getInstance().p_getCurRId() == "R_3")  // hero3 shoot effect
+                    if (Service.getInstance().p_getCurRId() == R.RoleId.R_3)  // hero3 shoot effect
                     {
                         Instantiate(shootEffectPrefab, transform.position, Quaternion.identity);
                     }
@@ -305,7 +305,7 @@ public class Character_FT : MonoBehaviour
                         tk2dSprite_char.AnimationEventTriggered = null;
                         tk2dSprite_char.Play("Shoot");
 
-                        if (Service.getInstance().p_getCurRId() == "R_3")  // hero3 shoot effect
+                        if (Service.getInstance().p_getCurRId() == R.RoleId.R_3)  // hero3 shoot effect
                         {
                             Instantiate(shootEffectPrefab, transform.position, Quaternion.identity);
                         }
@@ -397,21 +397,21 @@ public class Character_FT : MonoBehaviour
 
         switch (Service.getInstance().p_getCurRId())
         {
-            case "R_1":
+            case R.RoleId.R_1:
                 tk2dSprite_char = role1Animator;
                 objSprite = role1Animator.gameObject;
                 role1Animator.gameObject.SetActive(true);
                 role2Animator.gameObject.SetActive(false);
                 role3Animator.gameObject.SetActive(false);
                 break;
-            case "R_2":
+            case R.RoleId.R_2:
                 tk2dSprite_char = role2Animator;
                 objSprite = role2Animator.gameObject;
                 role1Animator.gameObject.SetActive(false);
                 role2Animator.gameObject.SetActive(true);
                 role3Animator.gameObject.SetActive(false);
                 break;
-            case "R_3":
+            case R.RoleId.R_3:
                 tk2dSprite_char = role3Animator;
                 objSprite = role3Animator.gameObject;
                 role1Animator.gameObject.SetActive(false);
@@ -439,7 +439,7 @@ public class Character_FT : MonoBehaviour
             objSprite.transform.eulerAngles = new Vector3(0, 180, 0);
 
             // run effect
-            if (Service.getInstance().p_getCurRId() == "R_2")
+            if (Service.getInstance().p_getCurRId() == R.RoleId.R_2)
             {
                 // Only role R_2 shows the run effect. It is rotated to trail behind the direction
                 // of travel.
@@ -473,7 +473,7 @@ public class Character_FT : MonoBehaviour
             objSprite.transform.eulerAngles = new Vector3(0, 0, 0);
 
             // run effect
-            if (Service.getInstance().p_getCurRId() == "R_2")
+            if (Service.getInstance().p_getCurRId() == R.RoleId.R_2)
             {
                 runEffect.transform.eulerAngles = new Vector3(0, 90, 0);
 

@@ -30,7 +30,7 @@ public class Factory_GameData
 
     void Init()
     {
-        string xmlStr = DevTools.readFileXml("gameData");
+        string xmlStr = DevTools.readFileXml(R.FileName.gameData);
         vo = DevTools.Deserialize(xmlStr, typeof(Vo_GameData)) as Vo_GameData;
     }
 

@@ -31,7 +31,7 @@ public class Factory_Item
 
     void Init()
     {
-        string xmlStr = DevTools.readFileXml("item");
+        string xmlStr = DevTools.readFileXml(R.FileName.item);
         list = DevTools.Deserialize(xmlStr, typeof(List<Vo_Item>)) as List<Vo_Item>;
 
         hashTable = new Hashtable();

@@ -31,7 +31,7 @@ public class Factory_Pay
 
     void Init()
     {
-        string xmlStr = DevTools.readFileXml("pay");
+        string xmlStr = DevTools.readFileXml(R.FileName.pay);
         list = DevTools.Deserialize(xmlStr, typeof(List<Vo_Pay>)) as List<Vo_Pay>;
 
         hashTable = new Hashtable();

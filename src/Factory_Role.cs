@@ -31,7 +31,7 @@ public class Factory_Role
 
     void Init()
     {
-        string xmlStr = DevTools.readFileXml("role");
+        string xmlStr = DevTools.readFileXml(R.FileName.role);
         list = DevTools.Deserialize(xmlStr, typeof(List<Vo_Role>)) as List<Vo_Role>;
 
         hashTable = new Hashtable();

@@ -183,9 +183,9 @@ public static class MainScene {
         menu.soundOnObj = Button("btn_SoundOn", win.transform, menu.OnSoundBtnClick);
         menu.soundOffObj = Button("btn_SoundOff", win.transform, menu.OnSoundBtnClick);
 
-        menu.role1 = RoleCard("R_1", win.transform);
-        menu.role2 = RoleCard("R_2", win.transform);
-        menu.role3 = RoleCard("R_3", win.transform);
+        menu.role1 = RoleCard(R.RoleId.R_1, win.transform);
+        menu.role2 = RoleCard(R.RoleId.R_2, win.transform);
+        menu.role3 = RoleCard(R.RoleId.R_3, win.transform);
 
         menu.giftBak = Node("GiftBak", win.transform, 300, 150);
         GameObject gift = Button("btn_Gift", win.transform, null);

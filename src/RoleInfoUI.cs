@@ -58,20 +58,20 @@ public class RoleInfoUI : MonoBehaviour {
             // Only R_1, R_2 and R_3 open a gift window; any other locked role does nothing on
             // click.
             switch(roleId) {
-                case "R_1":
-                    if (!Service.getInstance().p_ownRole("R_1")) {
+                case R.RoleId.R_1:
+                    if (!Service.getInstance().p_ownRole(R.RoleId.R_1)) {
                         // false keeps the current window open, so the gift window opens over the
                         // role list.
                         WindowManager.EnableWindow_G(false, ENUM_W_G.W_R_1);
                     }
                     break;
-                case "R_2":
-                    if (!Service.getInstance().p_ownRole("R_2")) {
+                case R.RoleId.R_2:
+                    if (!Service.getInstance().p_ownRole(R.RoleId.R_2)) {
                         WindowManager.EnableWindow_G(false, ENUM_W_G.W_R_2);
                     }
                     break;
-                case "R_3":
-                    if (!Service.getInstance().p_ownRole("R_3")) {
+                case R.RoleId.R_3:
+                    if (!Service.getInstance().p_ownRole(R.RoleId.R_3)) {
                         WindowManager.EnableWindow_G(false, ENUM_W_G.W_R_3);
                     }
                     break;

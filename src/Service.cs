@@ -113,15 +113,15 @@ public class Service : MonoBehaviour {
 		bool success=false;
 		if(itemId!=null){
 			switch (itemId){
-			case "DJ_1":
-				if(Service.getInstance().p_useItem("DJ_1", 1)){
-					Global_FT.time_game+=f_getVo_VoItem("DJ_1").itemValue;
+			case R.ItemId.DJ_1:
+				if(Service.getInstance().p_useItem(R.ItemId.DJ_1, 1)){
+					Global_FT.time_game+=f_getVo_VoItem(R.ItemId.DJ_1).itemValue;
 					success=true;
 				}
 				break;
-			case "DJ_2":
-				if(Service.getInstance().p_useItem("DJ_2", 1)){
-					Global_FT.ballCount+=f_getVo_VoItem("DJ_2").itemValue;
+			case R.ItemId.DJ_2:
+				if(Service.getInstance().p_useItem(R.ItemId.DJ_2, 1)){
+					Global_FT.ballCount+=f_getVo_VoItem(R.ItemId.DJ_2).itemValue;
 					success=true;
 				}
 				break;
@@ -170,15 +170,15 @@ public class Service : MonoBehaviour {
 	private void pay_getDX(string id, int count){
 		if(id!=null && id.Length>0 && count>0){
 			// Id prefix picks the kind: "DJ_" for items, "R_" for characters.
-			if(id.Contains("DJ_")){
+			if(id.Contains(R.ObjectType.DJ_)){
 				su_archive.receiveItem(id, count);
 
-				if(id.Equals("DJ_3")){
+				if(id.Equals(R.ItemId.DJ_3)){
 					refreshCount_pause();
 				}else{
 					refreshOther_br();
 				}
-			}else if(id.Contains("R_")){
+			}else if(id.Contains(R.ObjectType.R_)){
 				su_archive.receiveARole(id);
 				refreshOther_m(id);
 				// A bought character becomes current immediately, then the menu is told to
@@ -202,7 +202,7 @@ public class Service : MonoBehaviour {
 		// Buying DJ_3 from an open pause window resumes play and spends one at once.
 		if(obj!=null && obj.activeSelf){
 			GameManager_FT.Instance.OnBtn_Pause_Back();
-			if(Service.getInstance().p_useItem("DJ_3", 1)){
+			if(Service.getInstance().p_useItem(R.ItemId.DJ_3, 1)){
 				SDKInterface.instance.evt_send("Super_Use");
 				GameManager_FT.Instance.SuperBall();
 			}

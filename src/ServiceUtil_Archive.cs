@@ -17,11 +17,11 @@ public class ServiceUtil_Archive {
 	private void init(){
 		// First-run grant happens once, since the marker key is written after the starting goods.
 		if(!PlayerPrefs.HasKey(archive_newPlayer)){
-			receiveARole("R_1");
-			setCurRId("R_1");
+			receiveARole(R.RoleId.R_1);
+			setCurRId(R.RoleId.R_1);
 			setMaxScore(0);
 
-			receiveItem("DJ_3", 2);
+			receiveItem(R.ItemId.DJ_3, 2);
 			PlayerPrefs.SetInt(archive_newPlayer, 1);
 		}
 	}

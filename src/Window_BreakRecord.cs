@@ -54,11 +54,11 @@ public class Window_BreakRecord : Window_Base {
         switch (go_gm_ft.gameMode){
             case GameManager_FT.GameMode.LimitBall:
                 buildGameObject(go_DJ_2);
-                lab_Num.text = Service.getInstance().p_getItemCount("DJ_2").ToString();
+                lab_Num.text = Service.getInstance().p_getItemCount(R.ItemId.DJ_2).ToString();
                 break;
             case GameManager_FT.GameMode.LimitTime:
                 buildGameObject(go_DJ_1);
-                lab_Num.text = Service.getInstance().p_getItemCount("DJ_1").ToString();
+                lab_Num.text = Service.getInstance().p_getItemCount(R.ItemId.DJ_1).ToString();
                 break;
             case GameManager_FT.GameMode.Mix:
                 break;
@@ -76,11 +76,11 @@ public class Window_BreakRecord : Window_Base {
 		switch (go_gm_ft.gameMode){
 		case GameManager_FT.GameMode.LimitBall:
 			buildGameObject(go_DJ_2);
-			lab_Num.text = Service.getInstance().p_getItemCount("DJ_2").ToString();
+			lab_Num.text = Service.getInstance().p_getItemCount(R.ItemId.DJ_2).ToString();
 			break;
 		case GameManager_FT.GameMode.LimitTime:
 			buildGameObject(go_DJ_1);
-			lab_Num.text = Service.getInstance().p_getItemCount("DJ_1").ToString();
+			lab_Num.text = Service.getInstance().p_getItemCount(R.ItemId.DJ_1).ToString();
 			break;
 		case GameManager_FT.GameMode.Mix:
 			break;
@@ -142,7 +142,7 @@ public class Window_BreakRecord : Window_Base {
             case GameManager_FT.GameMode.LimitBall:
                 // Continues only if one item was spent; otherwise the gift offer opens over this
                 // window.
-                if (Service.getInstance().item_useItem("DJ_2", 1)) {
+                if (Service.getInstance().item_useItem(R.ItemId.DJ_2, 1)) {
                     go_gm_ft.ContinueGame();
                     OnDisableWindow(m_WindowID);
                 } else {
@@ -150,7 +150,7 @@ public class Window_BreakRecord : Window_Base {
                 }
 			break;
             case GameManager_FT.GameMode.LimitTime:
-                if (Service.getInstance().item_useItem("DJ_1", 1)) {
+                if (Service.getInstance().item_useItem(R.ItemId.DJ_1, 1)) {
                     go_gm_ft.ContinueGame();
                     OnDisableWindow(m_WindowID);
                 } else {

@@ -114,9 +114,9 @@ public class Window_GameOver : Window_Base {
         }
         Service service = Service.getInstance();
         // R_2 is offered before R_3; nothing opens once both are owned.
-        if (!service.p_ownRole("R_2")) {
+        if (!service.p_ownRole(R.RoleId.R_2)) {
             WindowManager.EnableWindow_G(false, ENUM_W_G.W_R_2);
-        } else if (!service.p_ownRole("R_3")) {
+        } else if (!service.p_ownRole(R.RoleId.R_3)) {
             WindowManager.EnableWindow_G(false, ENUM_W_G.W_R_3);
         }
     }

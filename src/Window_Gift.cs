@@ -69,7 +69,7 @@ public class Window_Gift : Window_Base {
                 if (gmft.gameMode == GameManager_FT.GameMode.LimitBall)
                 {
                     buildGameObject(go_DJ_2, go1, new Vector3(1.5f, 1.5f, 1.5f));
-                    Vo_Pay v = Service.getInstance().f_getVo_VoPay("P_3");
+                    Vo_Pay v = Service.getInstance().f_getVo_VoPay(R.PayId.P_3);
                     // The pay description is a format string: slot 0 takes the price, slot 1 the
                     // contact number.
                     ctx_pay.text = string.Format(v.des, SDKInterface.instance.getLibaoPrice(3), SDKInterface.instance.getToushuTel());
@@ -78,7 +78,7 @@ public class Window_Gift : Window_Base {
                 else if (gmft.gameMode == GameManager_FT.GameMode.LimitTime)
                 {
                     buildGameObject(go_DJ_1, go1, new Vector3(1.5f, 1.5f, 1.5f));
-                    Vo_Pay v = Service.getInstance().f_getVo_VoPay("P_2");
+                    Vo_Pay v = Service.getInstance().f_getVo_VoPay(R.PayId.P_2);
                     ctx_pay.text = string.Format(v.des, SDKInterface.instance.getLibaoPrice(2), SDKInterface.instance.getToushuTel());
                     ctx_DJ_num.text = v.buyCount1.ToString();
                 }
@@ -87,14 +87,14 @@ public class Window_Gift : Window_Base {
                 Gbg.SetActive(true);
                 go1.SetActive(true);
                     buildGameObject(go_DJ_3, go1, new Vector3(1.5f, 1.5f, 1.5f));
-                    Vo_Pay v3 = Service.getInstance().f_getVo_VoPay("P_6");
+                    Vo_Pay v3 = Service.getInstance().f_getVo_VoPay(R.PayId.P_6);
                     ctx_pay.text = string.Format(v3.des, SDKInterface.instance.getLibaoPrice(6), SDKInterface.instance.getToushuTel());
                     ctx_DJ_num.text = v3.buyCount1.ToString();
                 break;
             case ENUM_W_G.W_Two:
                 Gbg.SetActive(true);
                 go2.SetActive(true);
-                Vo_Pay v2 = Service.getInstance().f_getVo_VoPay("P_1");
+                Vo_Pay v2 = Service.getInstance().f_getVo_VoPay(R.PayId.P_1);
                 ctx_pay.text = string.Format(v2.des, SDKInterface.instance.getLibaoPrice(1), SDKInterface.instance.getToushuTel());
                 ctx_DJ_num1.text = v2.buyCount1.ToString();
                 ctx_DJ_num2.text = v2.buyCount2.ToString();
@@ -106,25 +106,25 @@ public class Window_Gift : Window_Base {
                 // The R_1 window has no close button and the gift button does nothing for it, so
                 // it can only be closed through OnDisableWindow from elsewhere.
                 btn_Close.SetActive(false);
-                Vo_Role vr1 = Service.getInstance().f_getVo_VoRole("R_1");
+                Vo_Role vr1 = Service.getInstance().f_getVo_VoRole(R.RoleId.R_1);
                 ctx_R_des.text = vr1.name;
                 ctx_pay.text = vr1.des;
                 break;
             case ENUM_W_G.W_R_2:
                 Rbg.SetActive(true);
                 buildGameObject(go_R_2, Rbg_k, Vector3.one);
-                Vo_Pay v_R2 = Service.getInstance().f_getVo_VoPay("P_4");
+                Vo_Pay v_R2 = Service.getInstance().f_getVo_VoPay(R.PayId.P_4);
                 ctx_pay.text = string.Format(v_R2.des, SDKInterface.instance.getLibaoPrice(4), SDKInterface.instance.getToushuTel());
-                Vo_Role vr = Service.getInstance().f_getVo_VoRole("R_2");
+                Vo_Role vr = Service.getInstance().f_getVo_VoRole(R.RoleId.R_2);
                 ctx_R_des.text = vr.des;
                 name2.SetActive(true);
                 break;
             case ENUM_W_G.W_R_3:
                 Rbg.SetActive(true);
                 buildGameObject(go_R_3, Rbg_k, Vector3.one);
-                Vo_Pay v_R3 = Service.getInstance().f_getVo_VoPay("P_5");
+                Vo_Pay v_R3 = Service.getInstance().f_getVo_VoPay(R.PayId.P_5);
                 ctx_pay.text = string.Format(v_R3.des, SDKInterface.instance.getLibaoPrice(5), SDKInterface.instance.getToushuTel());
-                Vo_Role vr3 = Service.getInstance().f_getVo_VoRole("R_3");
+                Vo_Role vr3 = Service.getInstance().f_getVo_VoRole(R.RoleId.R_3);
                 ctx_R_des.text = vr3.des;
                 name3.SetActive(true);
                 break;

@@ -112,7 +112,7 @@ public class Window_Pause : Window_Base {
         // Ignored unless playing and not already in super state; a second tap never spends another
         // item.
         if (GameManager_FT.Instance.gameState == GameManager_FT.GameState.Playing && Global_FT.bSuperState == false) {
-            if (Service.getInstance().p_useItem("DJ_3", 1)) {
+            if (Service.getInstance().p_useItem(R.ItemId.DJ_3, 1)) {
                 SDKInterface.instance.evt_send("Super_Use");
 
                 GameManager_FT.Instance.SuperBall();
@@ -131,8 +131,8 @@ public class Window_Pause : Window_Base {
 
     public void refreshSuperCount() {
         // An empty label stands for zero items rather than showing "0".
-        if (Service.getInstance().p_getItemCount("DJ_3") > 0) {
-            lb_superCount.text = Service.getInstance().p_getItemCount("DJ_3").ToString();
+        if (Service.getInstance().p_getItemCount(R.ItemId.DJ_3) > 0) {
+            lb_superCount.text = Service.getInstance().p_getItemCount(R.ItemId.DJ_3).ToString();
         } else {
             lb_superCount.text = string.Empty;
         }
