@@ -68,7 +68,7 @@ public class Global_FT : MonoBehaviour
 		{
 			// Holds 20 done flags, all false on start.
 			bGameDone = new bool[20];
-			for (int i = 0; i < 20; i++)
+			for (int i = 0; i < bGameDone.Length; i++)
 			{	bGameDone[i] = false;	}
 		}
 	}
