@@ -89,7 +89,7 @@ public class Board : MonoBehaviour {
 
 				this.transform.position = new Vector3(offset, 
                                                       this.transform.position.y, this.transform.position.z);
-				this.isEventBoard();
+				this.rollEventBoard();
 			}
 		}
 		else if (this.boardIndex == 1)
@@ -109,7 +109,7 @@ public class Board : MonoBehaviour {
 				this.transform.position = new Vector3(offset,
 				                                       this.transform.position.y, this.transform.position.z);
 		
-				this.isEventBoard();
+				this.rollEventBoard();
 			}
 		}
 	}
@@ -117,7 +117,7 @@ public class Board : MonoBehaviour {
 	/// <summary>
 	/// Runs on every wrap; a special board reverts to normal green and gets no new roll that pass.
 	/// </summary>
-	public void isEventBoard()
+	public void rollEventBoard()
 	{
         if (this.boardType != BoardType.Normal_g)
         {

@@ -59,8 +59,8 @@ public class Global_FT : MonoBehaviour
 	{	
 		// A copy carried over plus the scene's own gives two tagged "Global"; the newer one
 		// destroys itself so only one lives on.
-		GameObject[] soundManagers = GameObject.FindGameObjectsWithTag("Global");
-		if (soundManagers.Length > 1)
+		GameObject[] globals = GameObject.FindGameObjectsWithTag("Global");
+		if (globals.Length > 1)
 		{
 			DestroyImmediate(gameObject);
 		}

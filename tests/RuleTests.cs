@@ -222,7 +222,7 @@ public class RuleTests
                 for (int i = 0; i < 3000; i++)
                 {
                     Board board = boards[i % boards.Length];
-                    board.isEventBoard();
+                    board.rollEventBoard();
                     seen.Add(board.boardType);
                     Assert.True(board.boardType != Board.BoardType.Normal_y || board.boardIndex == 0);
                     Assert.InRange(Global_FT.BoardCount_Wide, 0, 2);
