@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Each of the three mended slips keeps a test that fails without its mend.</summary>
-public class SlipTests
+/// <summary>Each test covers a fault once found in the scripts and fails if that fault returns.</summary>
+public class RegressionTests
 {
     [Fact]
     public void TimeBonusShowsOnePopupAfterTheHudOpensAgain()
