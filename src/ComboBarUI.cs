@@ -22,7 +22,6 @@ public class ComboBarUI : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-        // If both values are integers the division truncates and the bar stays at 0 until full.
         comboBar.value = Global_FT.boom_count / Service.getInstance().f_getGameDate().boomCount_Max;
         lb_Combo.text = Global_FT.boom_count + "/" + Service.getInstance().f_getGameDate().boomCount_Max;
 	}
