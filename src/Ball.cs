@@ -78,7 +78,7 @@ public class Ball : MonoBehaviour {
             if (combo_count > 1 && !bComboDisp)
             {
                 bComboDisp = true;
-                Vo_GameData gamedata = Service.getInstance().f_getGameDate();
+                Vo_GameData gamedata = Service.getInstance().f_getGameData();
                 // Meter grows by coefficient times combo and is capped at the max, which also
                 // shows the bomb button.
                 Global_FT.boom_count += gamedata.boomCount_Coefficient * combo_count;

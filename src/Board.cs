@@ -31,7 +31,7 @@ public class Board : MonoBehaviour {
 	void Start () {
 		boardType = BoardType.Normal_g;
 		board_tk2dSprite = gameObject.GetComponent<tk2dSpriteAnimator>();
-		Vo_GameData gamedata = Service.getInstance().f_getGameDate();
+		Vo_GameData gamedata = Service.getInstance().f_getGameData();
 		this.speed = gamedata.speed_b_Normal;
 		this.speed_level_top = gamedata.speed_l_top;
 		this.speed_level_mid = gamedata.speed_l_mid;
@@ -42,32 +42,32 @@ public class Board : MonoBehaviour {
 
         if (Global_FT.bSlowState)
         {
-            this.speed = Service.getInstance().f_getGameDate().speed_b_Slow;
+            this.speed = Service.getInstance().f_getGameData().speed_b_Slow;
         }
         else
         {
-            this.speed = Service.getInstance().f_getGameDate().speed_b_Normal;
+            this.speed = Service.getInstance().f_getGameData().speed_b_Normal;
         }
 		if (this.boardIndex == 0)
 		{
 			float _right_speed = this.speed;
 			// Row speed is base speed times row level over the shared coefficient, scaled per
 			// frame; slow state swaps the base speed.
-			_right_speed *= Time.deltaTime * this.speed_level_top / Service.getInstance().f_getGameDate().speed_l_Coefficient;
+			_right_speed *= Time.deltaTime * this.speed_level_top / Service.getInstance().f_getGameData().speed_l_Coefficient;
 
             this.transform.Translate(_right_speed, 0, 0);			
 		}
 		else if(this.boardIndex == 1)
 		{
 			float _left_speed = this.speed;
-			_left_speed *= Time.deltaTime * this.speed_level_mid / Service.getInstance().f_getGameDate().speed_l_Coefficient;
+			_left_speed *= Time.deltaTime * this.speed_level_mid / Service.getInstance().f_getGameData().speed_l_Coefficient;
 
             this.transform.Translate(-_left_speed, 0, 0);			
 		}
 		else if (this.boardIndex == 2)
 		{
 			float _right_speed = this.speed;
-			_right_speed *= Time.deltaTime * this.speed_level_bottom / Service.getInstance().f_getGameDate().speed_l_Coefficient;
+			_right_speed *= Time.deltaTime * this.speed_level_bottom / Service.getInstance().f_getGameData().speed_l_Coefficient;
 
             this.transform.Translate(_right_speed, 0, 0);
 		}
@@ -82,9 +82,9 @@ public class Board : MonoBehaviour {
 			{
 				float offset = Random.Range(-330f, -250f);
 				float actoffset = Mathf.Abs(this.previousGO.transform.position.x - offset);
-				if (actoffset < Service.getInstance().f_getGameDate().boardOffsetMin || actoffset > Service.getInstance().f_getGameDate().boardOffsetMax)
+				if (actoffset < Service.getInstance().f_getGameData().boardOffsetMin || actoffset > Service.getInstance().f_getGameData().boardOffsetMax)
 				{
-					offset = this.previousGO.transform.position.x - Service.getInstance().f_getGameDate().boardOffset;
+					offset = this.previousGO.transform.position.x - Service.getInstance().f_getGameData().boardOffset;
 				}
 
 				this.transform.position = new Vector3(offset, 
@@ -100,9 +100,9 @@ public class Board : MonoBehaviour {
 				float offset = Random.Range(250f, 330f);
 				
 				float actoffset = Mathf.Abs(this.previousGO.transform.position.x - offset);
-				if (actoffset < Service.getInstance().f_getGameDate().boardOffsetMin || actoffset > Service.getInstance().f_getGameDate().boardOffsetMax)
+				if (actoffset < Service.getInstance().f_getGameData().boardOffsetMin || actoffset > Service.getInstance().f_getGameData().boardOffsetMax)
 				{
-					offset = this.previousGO.transform.position.x + Service.getInstance().f_getGameDate().boardOffset;
+					offset = this.previousGO.transform.position.x + Service.getInstance().f_getGameData().boardOffset;
 				}
                
 
@@ -132,7 +132,7 @@ public class Board : MonoBehaviour {
 
 
 
-        Vo_GameData gamedata = Service.getInstance().f_getGameDate();
+        Vo_GameData gamedata = Service.getInstance().f_getGameData();
         if (randomEventBoard < gamedata.p_wide)
         {
             // At most two Wide boards at once; a blocked roll leaves the board green.
@@ -220,16 +220,16 @@ public class Board : MonoBehaviour {
         switch (boardType)
         { 
             case BoardType.Normal_y:
-                Global_FT.GameScore += Service.getInstance().f_getGameDate().ball2Score_y;
+                Global_FT.GameScore += Service.getInstance().f_getGameData().ball2Score_y;
                 break;
             case BoardType.Normal_r:
-                Global_FT.GameScore += Service.getInstance().f_getGameDate().ball2Score_r;
+                Global_FT.GameScore += Service.getInstance().f_getGameData().ball2Score_r;
                 break;
             // AddBall boards score nothing; their reward is the extra balls.
             case BoardType.AddBall:
                 break;
             default:
-                Global_FT.GameScore += Service.getInstance().f_getGameDate().ball2Score;
+                Global_FT.GameScore += Service.getInstance().f_getGameData().ball2Score;
                 break;
         }
 
@@ -246,7 +246,7 @@ public class Board : MonoBehaviour {
         {
             // Collecting a bonus frees its slot in the on-screen limit.
             Global_FT.BoardCount_Wide--;
-            Global_FT.time_wide = Service.getInstance().f_getGameDate().time_wide;
+            Global_FT.time_wide = Service.getInstance().f_getGameData().time_wide;
             Global_FT.bWideState = true;
 
             GameObject[] objlist = GameObject.FindGameObjectsWithTag("Rim");
@@ -260,7 +260,7 @@ public class Board : MonoBehaviour {
         else if (this.boardType == BoardType.Slow)
         {
             Global_FT.BoardCount_Slow--;
-            Global_FT.time_slow = Service.getInstance().f_getGameDate().time_slow;
+            Global_FT.time_slow = Service.getInstance().f_getGameData().time_slow;
             Global_FT.bSlowState = true;
 
             EventManager.NotifyOnGetPropertyBasketry(BoardType.Slow);
@@ -269,21 +269,21 @@ public class Board : MonoBehaviour {
         {
             Global_FT.BoardCount_Time--;
             Global_FT.PlayClip("timeget", -1);
-            Global_FT.time_game += Service.getInstance().f_getGameDate().addTime;
+            Global_FT.time_game += Service.getInstance().f_getGameData().addTime;
             // Added time is capped at the full game time.
-            if (Global_FT.time_game > Service.getInstance().f_getGameDate().gameTime)
+            if (Global_FT.time_game > Service.getInstance().f_getGameData().gameTime)
             {
-                Global_FT.time_game = Service.getInstance().f_getGameDate().gameTime;
+                Global_FT.time_game = Service.getInstance().f_getGameData().gameTime;
             }
 
-            EventManager.NotifyOnAddTime((int)Service.getInstance().f_getGameDate().addTime);
+            EventManager.NotifyOnAddTime((int)Service.getInstance().f_getGameData().addTime);
         }
         else if(this.boardType == BoardType.AddBall)
         {
             Global_FT.BoardCount_AddBall--;
-            Global_FT.ballCount += Service.getInstance().f_getGameDate().addBallCount;
+            Global_FT.ballCount += Service.getInstance().f_getGameData().addBallCount;
             GameManager_FT.Instance.updateBallCount();
-            EventManager.NotifyOnAddBall(Service.getInstance().f_getGameDate().addBallCount);
+            EventManager.NotifyOnAddBall(Service.getInstance().f_getGameData().addBallCount);
         }
         else if (this.boardType == BoardType.Super)
         {

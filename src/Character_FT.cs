@@ -106,7 +106,7 @@ public class Character_FT : MonoBehaviour
     /// </summary>
     public void resetRoleSpeed()
     {
-        speed = Service.getInstance().f_getGameDate().speedBase;
+        speed = Service.getInstance().f_getGameData().speedBase;
         Vo_Role vo = Service.getInstance().f_getVo_VoRole(Service.getInstance().p_getCurRId());
         speed = speed * (1 + vo.addSpeed);
     }
@@ -648,7 +648,7 @@ public class Character_FT : MonoBehaviour
         
         // The boom fires only once boom_count has reached the configured maximum, and firing
         // resets the count to 0.
-        if (Global_FT.boom_count < Service.getInstance().f_getGameDate().boomCount_Max)
+        if (Global_FT.boom_count < Service.getInstance().f_getGameData().boomCount_Max)
         {
             return;
         }

@@ -22,8 +22,8 @@ public class ComboBarUI : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-        comboBar.value = Global_FT.boom_count / Service.getInstance().f_getGameDate().boomCount_Max;
-        lb_Combo.text = Global_FT.boom_count + "/" + Service.getInstance().f_getGameDate().boomCount_Max;
+        comboBar.value = Global_FT.boom_count / Service.getInstance().f_getGameData().boomCount_Max;
+        lb_Combo.text = Global_FT.boom_count + "/" + Service.getInstance().f_getGameData().boomCount_Max;
 	}
 
     private void OnCombo(int comboNum)

@@ -171,7 +171,7 @@ public class GameManager_FT : MonoBehaviour
 			// index_superbg cycles 0..3.
 			if (Global_FT.time_superbg < 0.0f)
 			{
-				Global_FT.time_superbg = Service.getInstance().f_getGameDate().time_superbg;
+				Global_FT.time_superbg = Service.getInstance().f_getGameData().time_superbg;
 				Global_FT.index_superbg++;
 				
 				if(Global_FT.index_superbg > 3)
@@ -265,7 +265,7 @@ public class GameManager_FT : MonoBehaviour
 		Vo_Role vrole = Service.getInstance().f_getVo_VoRole(Service.getInstance().p_getCurRId());
 		if (gameMode == GameMode.LimitTime)
 		{
-			Global_FT.time_game = Service.getInstance().f_getGameDate().gameTime;
+			Global_FT.time_game = Service.getInstance().f_getGameData().gameTime;
 			// Role bonus scales the time: 60 s with addTime 0.25 gives 75 s.
 			Global_FT.time_game *= (1.0f + vrole.addTime);
 			Global_FT.ballCount = 0;
@@ -273,7 +273,7 @@ public class GameManager_FT : MonoBehaviour
 		else if (gameMode == GameMode.LimitBall)
 		{
 			Global_FT.time_game = 0;
-			Global_FT.ballCount = Service.getInstance().f_getGameDate().ballCount;
+			Global_FT.ballCount = Service.getInstance().f_getGameData().ballCount;
 			// Role bonus scales and rounds the balls: 10 balls with addBall 0.15 gives 11.5,
 			// rounded to 12.
 			Global_FT.ballCount = Mathf.RoundToInt(Global_FT.ballCount * (1.0f + vrole.addBall));
@@ -382,7 +382,7 @@ public class GameManager_FT : MonoBehaviour
 	/// </summary>
 	private void resetBoard(GameObject go)
 	{
-		Vo_GameData gamedata = Service.getInstance().f_getGameDate();
+		Vo_GameData gamedata = Service.getInstance().f_getGameData();
 
 		for (int i = 0; i < go.transform.childCount; i++)
 		{
@@ -408,7 +408,7 @@ public class GameManager_FT : MonoBehaviour
     public void DispCombo(int combo_count)
     {
         // A combo of 1 adds nothing; a combo of 3 with boomBall2Score 5 adds 10.
-        int addvalue = (combo_count - 1) * Service.getInstance().f_getGameDate().boomBall2Score;
+        int addvalue = (combo_count - 1) * Service.getInstance().f_getGameData().boomBall2Score;
 		addScoreList.Add(addvalue);
     	EventManager.NotifyOnCombo(combo_count);
     	EventManager.NotifyOnUpdateAddScore( addvalue );
@@ -487,8 +487,8 @@ public class GameManager_FT : MonoBehaviour
     	Global_FT.BoardCount_Super--;
     	
     	// init superBall Time values
-    	Global_FT.time_super = Service.getInstance().f_getGameDate().time_super;
-		Global_FT.time_superbg = Service.getInstance().f_getGameDate().time_superbg;
+    	Global_FT.time_super = Service.getInstance().f_getGameData().time_super;
+		Global_FT.time_superbg = Service.getInstance().f_getGameData().time_superbg;
 		Global_FT.index_superbg = 0;
 		Global_FT.bSuperState = true;
 

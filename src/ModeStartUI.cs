@@ -44,7 +44,7 @@ public class ModeStartUI : MonoBehaviour
 						if (modeStart)
 						{
 							// Ball mode shows the table's starting count, not Global_FT.ballCount.
-							int ballCount=Service.getInstance().f_getGameDate().ballCount;
+							int ballCount=Service.getInstance().f_getGameData().ballCount;
 							modeStart.Init(tweenTo, ballCount+"");
 						}
 					}

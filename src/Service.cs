@@ -29,11 +29,11 @@ public class Service : MonoBehaviour {
 	/// <summary>
 	/// Returns the shared record; changes to it affect every caller, unlike the _C variant.
 	/// </summary>
-	public Vo_GameData f_getGameDate(){
+	public Vo_GameData f_getGameData(){
 		return Factory_GameData.instance.getVo();
 	}
 
-	public Vo_GameData f_getGameDate_C(){
+	public Vo_GameData f_getGameData_C(){
 		return Factory_GameData.instance.getVo().cloneVo();
 	}
 

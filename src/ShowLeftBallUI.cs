@@ -26,7 +26,7 @@ public class ShowLeftBallUI : MonoBehaviour
     void OnUpdateBallCount(int ballCount)
     {
         // Float total avoids integer division; 6 left of 10 gives 0.6.
-        float totalBallCount=Service.getInstance().f_getGameDate().ballCount;
+        float totalBallCount=Service.getInstance().f_getGameData().ballCount;
         leftBallBar.value = ballCount/totalBallCount;
         lb_BallCount.text = ballCount + "/" + totalBallCount;
     }

@@ -15,7 +15,7 @@ public class TimeBar : MonoBehaviour
         GameManager_FT gm = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager_FT>();
         if (gm.gameMode == GameManager_FT.GameMode.LimitTime || gm.gameMode == GameManager_FT.GameMode.Mix)
         {
-            this.transform.localScale = new Vector3(Global_FT.time_game / Service.getInstance().f_getGameDate().gameTime * 10, 10, 1);
+            this.transform.localScale = new Vector3(Global_FT.time_game / Service.getInstance().f_getGameData().gameTime * 10, 10, 1);
         }
     }
 }

@@ -37,7 +37,7 @@ public class TimeBarUI : MonoBehaviour
         if (gm.gameMode == GameManager_FT.GameMode.LimitTime || gm.gameMode == GameManager_FT.GameMode.Mix)
         {
             // Bar is remaining over total table time; added time can push it past 1.
-            timeBar.value = Global_FT.time_game / Service.getInstance().f_getGameDate().gameTime;
+            timeBar.value = Global_FT.time_game / Service.getInstance().f_getGameData().gameTime;
             int min = (int)(Global_FT.time_game / 60);
             int sec = (int)(Global_FT.time_game % 60);
             

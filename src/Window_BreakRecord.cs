@@ -48,7 +48,7 @@ public class Window_BreakRecord : Window_Base {
 		lab_Score.text = gameScore.ToString();
 
         // ctx_lb is a format string; slot 0 takes the score from ld_showLDScore.
-        lab_lb.text = string.Format(Service.getInstance().f_getGameDate().ctx_lb, Service.getInstance().ld_showLDScore().ToString());
+        lab_lb.text = string.Format(Service.getInstance().f_getGameData().ctx_lb, Service.getInstance().ld_showLDScore().ToString());
 
         go_gm_ft = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameManager_FT>();
         switch (go_gm_ft.gameMode){
@@ -128,7 +128,7 @@ public class Window_BreakRecord : Window_Base {
         if (Global_FT.GameScore >= Service.getInstance().ld_showLDScore()) {
             Service.getInstance().ld_set_Num();
 
-            SDKInterface.instance.huafei_choujiang(string.Format(Service.getInstance().f_getGameDate().ctx_lb1, Global_FT.GameScore.ToString() ,Service.getInstance().ld_showLDScore().ToString()));
+            SDKInterface.instance.huafei_choujiang(string.Format(Service.getInstance().f_getGameData().ctx_lb1, Global_FT.GameScore.ToString() ,Service.getInstance().ld_showLDScore().ToString()));
         }
 
         OnDisableWindow(m_WindowID);

@@ -146,7 +146,7 @@ public class Window_GameOver : Window_Base {
         Application.CaptureScreenshot("ycm_basketBall.png");
         yield return null;
         string path = Application.persistentDataPath + "/ycm_basketBall.png";
-        SDKInterface.instance.share(Service.getInstance().f_getGameDate().ctx_shareTitle, Service.getInstance().f_getGameDate().ctx_share, path);
+        SDKInterface.instance.share(Service.getInstance().f_getGameData().ctx_shareTitle, Service.getInstance().f_getGameData().ctx_share, path);
     }
 
 
